@@ -1,0 +1,16 @@
+using UIT.Controls;
+
+namespace UIT {
+    /// <summary>
+    /// Base interface for super class of all UIT Control rendering.
+    /// </summary>
+    public interface IControlRenderer : IRenderer {
+        #region METHODS
+        /// <summary>
+        /// Renders a specific control.
+        /// </summary>
+        /// <param name="control">The control to render.</param>
+        void Render(IControl control);
+        #endregion
+    }
+}

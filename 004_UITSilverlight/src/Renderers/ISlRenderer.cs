@@ -1,0 +1,24 @@
+using System.Windows;
+using UIT.Controls;
+
+namespace UIT.Silverlight.Renderers
+{
+    public interface ISlRenderer : IControlRenderer
+    {
+        /// <summary>
+        /// Hides the base Result so that callers get a UIElement.
+        /// </summary>
+        new UIElement Result { get; }
+    }
+
+    public interface ISlRenderer<out T> : ISlRenderer
+        where T : UIElement
+    {
+        /// <summary>
+        /// Covariance lets a renderer with a narrower element type be used where a wider one is
+        /// expected.
+        /// </summary>
+        new T Result { get; }
+    }
+
+}
