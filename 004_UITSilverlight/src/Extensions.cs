@@ -1,9 +1,7 @@
 using System;
 using UIT.Silverlight.Converters;
 using System.Windows.Controls;
-using System.Windows.Media.Effects;
 using UIT.Animations;
-using UIT.Style.Animations;
 using System.Collections.Generic;
 using System.Windows;
 using UIT.Silverlight.Renderers;

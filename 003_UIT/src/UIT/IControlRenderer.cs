@@ -14,3 +14,11 @@ namespace UIT {
         #endregion
     }
 }
+
+namespace UIT {
+    /// <summary>
+    /// Renderer of one control type.
+    /// </summary>
+    public interface IControlRenderer<T> : IControlRenderer, IRenderer<T> {
+    }
+}

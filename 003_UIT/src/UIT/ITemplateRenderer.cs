@@ -13,3 +13,11 @@ namespace UIT {
         #endregion
     }
 }
+
+namespace UIT {
+    /// <summary>
+    /// Renderer of one template type.
+    /// </summary>
+    public interface ITemplateRenderer<T> : ITemplateRenderer, IRenderer<T> {
+    }
+}

@@ -240,7 +240,7 @@ namespace UIT
         /// </summary>
         private static T GetEmptyInstance<T>(Uri uri)
         {
-            using (var reader = XmlReader.Create(Application.GetResourceStream(uri).Stream))
+            using (var reader = XmlReader.Create(Application.GetResourceStream(uri)))
             {
                 var finished = false;
                 // finished makes the loop skip Read once, since the inner loop has already moved

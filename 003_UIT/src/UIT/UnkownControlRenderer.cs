@@ -1,6 +1,5 @@
 using UIT.Controls;
 using UIT.Controls.Containers;
-using UIT.Logging;
 
 namespace UIT
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
-using System.Windows.Browser;
 using UIT.Controls;
 using UIT.Controls.Containers;
 using UIT.Controls.Data;

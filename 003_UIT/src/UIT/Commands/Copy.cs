@@ -21,6 +21,13 @@ namespace UIT.Commands {
         public override void Undo() {
 
         }
+
+        /// <summary>
+        /// Redo the command
+        /// </summary>
+        public override void Redo() {
+
+        }
         #endregion
     }
 }

@@ -5,6 +5,7 @@ using UIT.Events;
 using System.Runtime.CompilerServices;
 using UIT.Events.Keyboard;
 using UIT.Controls.Containers;
+using IContainer = UIT.Controls.Containers.IContainer;
 using UIT.Markup;
 using nAcl.UIT;
 using System.Xml.Serialization;

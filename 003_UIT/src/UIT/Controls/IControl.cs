@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using UIT.Controls.Containers;
-using UIT.Controls.I18;
+using IContainer = UIT.Controls.Containers.IContainer;
 using UIT.Events;
 using UIT.Events.Keyboard;
 using UIT.VisualStates;

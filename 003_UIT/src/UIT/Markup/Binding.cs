@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Markup;
 using UIT.Animations;
-using UIT.Collections;
 using UIT.Controls;
 using UIT.Utils;
 using System.Windows;

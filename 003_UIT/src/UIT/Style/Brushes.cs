@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Markup;
-using System.Windows.Media;
 using UIT.Converters;
 
 namespace UIT.Style {

@@ -1,4 +1,3 @@
-using System.Windows.Media;
 using UIT.Controls;
 
 namespace UIT.Style {

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Reflection;
-using System.Windows.Controls;
 using System.Linq;
-using UIT.Controls.Menu;
 
 namespace UIT.Utils
 {

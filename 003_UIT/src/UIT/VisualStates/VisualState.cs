@@ -10,7 +10,7 @@ namespace UIT.VisualStates {
     /// Content set in markup goes to Style; the Enter and Exit storyboards must be set explicitly.
     /// </summary>
     [ContentProperty("Style")]
-    public class VisualState : IContainable<IControl> {
+    public class VisualState : IContainable<IControl>, IDisposable {
 
         public String Name { get; set; }
 

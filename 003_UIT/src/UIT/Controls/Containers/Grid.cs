@@ -6,7 +6,7 @@ namespace UIT.Controls.Containers
     /// Table whose children are its rows; markup content goes into Rows.
     /// </summary>
     [ContentProperty("Rows")]
-    public class Grid : DrawableControl, IContainer<IContainer, IControl>
+    public class Grid : DrawableControl, IContainer<IContainer, IControl>, IContainer
     {
         private IDisposableObservableCollection<IContainer, IControl> children;
 
@@ -16,7 +16,7 @@ namespace UIT.Controls.Containers
         /// </summary>
         public T FindControl<T>(string id) where T : IControl
         {
-            return (T)Context.Current.Application.ControlFinder.Find(id, this);
+            return (T)UIT.Context.Current.Application.ControlFinder.Find(id, this);
         }
 
         public Grid()

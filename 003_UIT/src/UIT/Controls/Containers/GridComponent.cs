@@ -7,7 +7,7 @@ namespace UIT.Controls.Containers
     /// Table cell with at most one child control, set through Child.
     /// </summary>
     [ContentProperty("Child")]
-    public class Cell : Control, IContainer<IContainer, IControl>, IContainable<Row>
+    public class Cell : Control, IContainer<IContainer, IControl>, IContainable<Row>, IContainer
     {
         private SingleControlCollection<IControl> children;
 
@@ -62,7 +62,7 @@ namespace UIT.Controls.Containers
     /// Table row whose children are its cells; markup content goes into Cells.
     /// </summary>
     [ContentProperty("Cells")]
-    public class Row : Control, IContainer<IContainer, IControl>
+    public class Row : Control, IContainer<IContainer, IControl>, IContainer
     {
         private IDisposableObservableCollection<IContainer, IControl> children;
 

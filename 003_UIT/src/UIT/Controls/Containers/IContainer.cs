@@ -16,3 +16,17 @@ namespace UIT.Controls.Containers {
         #endregion
     }
 }
+
+namespace UIT.Controls.Containers {
+    /// <summary>
+    /// A container of controls, whose DataContext its children take.
+    /// </summary>
+    public interface IContainer : IContainer<IContainer, IControl>, IDataContext {
+    }
+
+    /// <summary>
+    /// A container of controls that an items panel template can give.
+    /// </summary>
+    public interface IControlContainer : IContainer {
+    }
+}

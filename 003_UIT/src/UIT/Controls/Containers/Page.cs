@@ -1,5 +1,3 @@
-using UIT.Controls.Html;
-using UIT.Controls.Filtering;
 
 namespace UIT.Controls.Containers
 {

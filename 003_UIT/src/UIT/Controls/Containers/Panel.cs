@@ -1,6 +1,5 @@
 using System.Windows.Markup;
 using UIT.VisualStates;
-using UIT.Controls.Collections; 
 
 namespace UIT.Controls.Containers {
     [ContentProperty("Children")]

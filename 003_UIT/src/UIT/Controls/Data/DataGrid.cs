@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Markup;
 using UIT.Controls.Containers;
+using IContainer = UIT.Controls.Containers.IContainer;
 
 namespace UIT.Controls.Data
 {
@@ -9,7 +10,7 @@ namespace UIT.Controls.Data
     /// Builds one row per data item lazily, on the first read of Children.
     /// </summary>
     [ContentProperty("DataGridColumns")]
-    public class DataGrid : DrawableControl, IDataConsumer
+    public class DataGrid : DrawableControl, IDataConsumer, IContainer
     {
         public DataGrid()
         {
@@ -33,7 +34,14 @@ namespace UIT.Controls.Data
         }
 
         [TypeConverter(typeof(UIT.Converters.DataProviderConverter))]
-        public IDataProvider DataSource { get; set; }
+        public IDataProvider DataSource
+        {
+            get { return dataSource; }
+            // The provider learns its consumer, whose DataContext its parameters bind to.
+            set { dataSource = value; if (value != null) value.Parent = this; }
+        }
+
+        private IDataProvider dataSource;
 
         /// <summary>
         /// Stays null while DataSource is null, so each read retries binding until a source is set.
@@ -100,7 +108,7 @@ namespace UIT.Controls.Data
         /// <summary>
         /// A row built by the data grid, holding the template output directly as children.
         /// </summary>
-        public class Row : Control
+        public class Row : Control, IContainer
         {
             public Row()
             {

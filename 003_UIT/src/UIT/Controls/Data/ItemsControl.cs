@@ -33,6 +33,8 @@ namespace UIT.Controls.Data
                 // Setting the same instance again raises no change notification.
                 if (this.dataSource == value) return;
                 this.dataSource = value;
+                // The provider learns its consumer, whose DataContext its parameters bind to.
+                if (value != null) value.Parent = this;
                 this.OnPropertyChanged("DataSource");
             }
         }

@@ -6,7 +6,6 @@ using UIT.Controls.Data.Parameters;
 using System.IO.IsolatedStorage;
 using UIT.Utils;
 using System.Collections;
-using UIT.Controls.Html;
 using UIT.Controls;
 
 namespace UIT.Controls.Data {
@@ -444,11 +443,11 @@ namespace UIT.Controls.Data {
 
 
                 // Delegates are bound to this one instance, so all operations of this provider act
-                // on the same object.
-                select = cache.SelectMethod.ToDelegate(instance);
-                insert = cache.InsertMethod.ToDelegate(instance);
-                update = cache.UpdateMethod.ToDelegate(instance);
-                delete = cache.DeleteMethod.ToDelegate(instance);
+                // on the same object; an operation that names no method gets no delegate.
+                select = cache.SelectMethod?.ToDelegate(instance);
+                insert = cache.InsertMethod?.ToDelegate(instance);
+                update = cache.UpdateMethod?.ToDelegate(instance);
+                delete = cache.DeleteMethod?.ToDelegate(instance);
 
                 this.dataProvider = dataProvider;
             }

@@ -1,5 +1,4 @@
 using System.Windows.Markup;
-using Silverlight.UIT;
 using UIT;
 using UIT.Controls;
 using UIT.Controls.Template;

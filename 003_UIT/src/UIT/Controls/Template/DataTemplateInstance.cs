@@ -3,11 +3,8 @@ namespace UIT.Controls.Template
     using UIT.Commands;
     using UIT.Controls.Containers;
     using UIT.Controls.Data;
-	using UIT.Controls.Data.Utils;
     using UIT.VisualStates;
-    using UIT.Controls.Text;
 	using System;
-    using System.ComponentModel;
 	using UIT.Style;
 	using System.Windows;
 	using System.Collections.Generic;
@@ -16,8 +13,6 @@ namespace UIT.Controls.Template
 	using System.Windows.Markup;
 	using Sl.Xaml;
     using System.Linq.Expressions;
-    using UIT.VisualStates.Animations;
-    using System.Windows.Threading;
 	using nAcl.UIT;
 
 

@@ -3,7 +3,6 @@ namespace UIT.Controls.Template
     using System.Diagnostics.CodeAnalysis;
     using System.Windows.Markup;
 	using UIT.Controls;
-    using System.Windows.Threading;
     using UIT.Sl.Xaml;
     using UIT.Style;
     using System.Windows;

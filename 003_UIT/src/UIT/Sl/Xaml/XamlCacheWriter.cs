@@ -119,17 +119,16 @@ namespace UIT.Sl.Xaml
 
         public static bool WriteAsAttribute(object result)
         {
-            TypeConverter converter = new TypeConverter();
+            TypeConverter converter = null;
             Type type = result.GetType();
-            // A TypeConverterAttribute on the type replaces the plain TypeConverter used
-            // otherwise.
+            // Only a TypeConverterAttribute on the type can make an object text.
             object[] typeConverterAttribute = type.GetCustomAttributes(typeof(System.ComponentModel.TypeConverterAttribute), true);
             if (typeConverterAttribute != null && typeConverterAttribute.Length > 0)
                 converter = (TypeConverter)Activator.CreateInstance(Type.GetType(((System.ComponentModel.TypeConverterAttribute)typeConverterAttribute[0]).ConverterTypeName));
 
             // Primitives, enums, strings and types whose converter can produce text are written
             // inline as attributes.
-            return result.GetType().IsPrimitive || result.GetType().IsEnum || result is string || converter.CanConvertTo(typeof(string));
+            return result.GetType().IsPrimitive || result.GetType().IsEnum || result is string || (converter != null && converter.CanConvertTo(typeof(string)));
         }
         #endregion
     }

@@ -1,4 +1,4 @@
-namespace LANLEDOR.Sl.Utils
+namespace UIT.Sl.Utils
 {
    using System;
    using System.Collections.Generic;
@@ -147,7 +147,7 @@ namespace LANLEDOR.Sl.Utils
       /// Assemblies are searched in AppDomain order and the first non-null entry wins. A value of
       /// another type throws on the cast. When nothing is found, the result is default(T).
       /// </summary>
-      public static T FindResource<T>(object key)
+      public static T FindResource<T>(this object key)
       {
          Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
          for (int i = 0; i < assemblies.Length; i++)

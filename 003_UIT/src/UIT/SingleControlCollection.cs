@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 
-namespace LANLEDOR
+namespace UIT
 {
     /// <summary>
     /// Holds at most one child; adding replaces the current child and assigns it this collection's

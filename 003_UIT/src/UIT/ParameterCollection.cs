@@ -1,4 +1,4 @@
-namespace LANLEDOR
+namespace UIT
 {
     /// <summary>
     /// Parameters of a data provider; each added parameter gets that provider as its parent.

@@ -1,11 +1,8 @@
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using System.Windows.Markup;
 using System.ComponentModel;
 
-namespace LANLEDOR.Controls.Template
+namespace UIT.Controls.Template
 {
     /// <summary>
     /// Child content in XAML sets Template.

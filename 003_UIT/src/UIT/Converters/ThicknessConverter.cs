@@ -1,11 +1,11 @@
-namespace LANLEDOR.Converters
+namespace UIT.Converters
 {
     using System;
     using System.ComponentModel;
     using System.Globalization;
     using System.Text;
-    using LANLEDOR.Style;
-    using LANLEDOR.Utils;
+    using UIT.Style;
+    using UIT.Utils;
 
     /// <summary>
     /// Builds a Thickness from text or from a single number. The only output it produces is text.

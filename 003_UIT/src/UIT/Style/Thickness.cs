@@ -1,11 +1,11 @@
-namespace LANLEDOR.Style
+namespace UIT.Style
 {
     using System;
     using System.ComponentModel;
     using System.Globalization;
     using System.Runtime.CompilerServices;
-    using LANLEDOR.Converters;
-    using LANLEDOR.Utils;
+    using UIT.Converters;
+    using UIT.Utils;
 
     /// <summary>
     /// Value type with a change event. Assigning a Thickness copies the event's handler list with
@@ -171,7 +171,7 @@ namespace LANLEDOR.Style
                 (allowNaN || !(DoubleUtil.IsNaN(this.Left.Value) || DoubleUtil.IsNaN(this.Right.Value) || DoubleUtil.IsNaN(this.Top.Value) || DoubleUtil.IsNaN(this.Bottom.Value))) &&
                 (allowPositiveInfinity || (!double.IsPositiveInfinity(this.Left.Value) && !double.IsPositiveInfinity(this.Right.Value) && !double.IsPositiveInfinity(this.Top.Value) && !double.IsPositiveInfinity(this.Bottom.Value))) &&
                 (allowNegativeInfinity || (!double.IsNegativeInfinity(this.Left.Value) && !double.IsNegativeInfinity(this.Right.Value) && !double.IsNegativeInfinity(this.Top.Value) && !double.IsNegativeInfinity(this.Bottom.Value))) &&
-                (this.Left.Type != UnitType.Percentage) && (this.Top.Type != UnitType.Percentage) && (this.Right.Type != UnitType.Percentage) && (this.Bottom.Type != UnitType.Percentage);
+                (this.Left.Type != UnitType.Percent) && (this.Top.Type != UnitType.Percent) && (this.Right.Type != UnitType.Percent) && (this.Bottom.Type != UnitType.Percent);
         }
 
         /// <summary>

@@ -1,11 +1,11 @@
-namespace LANLEDOR.Converters
+namespace UIT.Converters
 {
    using System;
    using System.ComponentModel;
    using System.Globalization;
    using System.Windows.Markup;
 
-   using _2D = LANLEDOR._2D;
+   using _2D = UIT._2D;
 
    /// <summary>
    /// Converts between strings and _2D.Size. Any other case goes to the base TypeConverter.

@@ -1,8 +1,7 @@
 using System;
-using LANLEDOR.Collections;
-using LANLEDOR.Controls.Data;
+using UIT.Controls.Data;
 
-namespace LANLEDOR.Controls.Data.Parameters
+namespace UIT.Controls.Data.Parameters
 {
     /// <summary>
     /// Parameter whose value is the current user. Name and Parent are plain storage.
