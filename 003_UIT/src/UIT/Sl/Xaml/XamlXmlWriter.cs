@@ -25,7 +25,9 @@ namespace UIT.Sl.Xaml
             XElement root = Write(obj, assemblies);
             root.Add(new XAttribute("xmlns", NamespaceUri(typeof(Binding).Namespace, typeof(Binding).Assembly.GetName().Name)));
             int prefix = 0;
-            foreach (string ns in XamlCacheWriter.FindNeededNamespaces(obj) ?? new HashSet<string>())
+            // Every namespace the walk met gets a prefix on the root (FindNeededNamespaces does not
+            // see content collections without a setter, such as Panel.Children).
+            foreach (string ns in assemblies.Keys)
                 if (ns != typeof(Binding).Namespace)
                     root.Add(new XAttribute(XNamespace.Xmlns + ("p" + prefix++), NamespaceUri(ns, assemblies[ns])));
             return root.ToString(SaveOptions.DisableFormatting);

@@ -1,0 +1,114 @@
+using System;
+using System.Linq;
+using System.Windows.Markup;
+using UIT.Controls;
+using UIT.Controls.Containers;
+using UIT.Controls.Input;
+using UIT.Controls.Template;
+using UIT.Sl.Xaml;
+using UIT.Style;
+using Xunit;
+
+namespace UIT.Tests
+{
+    /// <summary>Test data: the page class that Pages/TestPage.xaml names.</summary>
+    public class TestPage : Page
+    {
+        public int Clicks;
+        public void OnClick(object sender, EventArgs e) { Clicks++; }
+    }
+
+    public class XamlTests
+    {
+        private const string Namespaces = "xmlns='clr-namespace:UIT.Markup;assembly=UIT' " +
+            "xmlns:t='clr-namespace:UIT.Controls.Template;assembly=UIT' xmlns:c='clr-namespace:UIT.Controls;assembly=UIT' " +
+            "xmlns:k='clr-namespace:UIT.Controls.Containers;assembly=UIT' xmlns:i='clr-namespace:UIT.Controls.Input;assembly=UIT'";
+
+        public XamlTests() { TestContext.Use(); }
+
+        [Fact]
+        public void LoadFillsAPageFromAResource()
+        {
+            var page = RendererManager.Load(new TestPage(), new Uri("/UIT.Tests;component/Pages/TestPage.xaml", UriKind.Relative));
+            var stack = page.FindControl<StackPanel>("stack");
+            Assert.Same(page, stack.Parent);
+            Assert.Equal(new Unit(40), stack.Height);
+            Assert.Equal(new Thickness(1, 2, 3, 4), stack.Margin);
+            Assert.Equal(Colors.Red.Value, ((SolidColorBrush)stack.Background).Color.Value);
+
+            var name = page.FindControl<TextBox>("name");
+            Assert.Equal(new Unit(120), name.Width);
+            Assert.Equal("/Pages/Name", name.AclResource);
+            page.DataContext = new Source { Name = "bound" };
+            Assert.Equal("bound", name.Text);
+
+            var ok = page.FindControl<Button>("ok");
+            Assert.Equal("OK", ok.Text);
+            ok.RaiseClick();
+            Assert.Equal(1, page.Clicks);
+
+            var row = page.FindControl<Grid>("grid").Rows.Single();
+            Assert.Equal(new Unit(50, UnitType.Percent), row.Height);
+            Assert.Equal("Hello", page.FindControl<TextBlock>("label").Text);
+            Assert.Same(page.FindControl<Border>("border"), page.FindControl<TextBlock>("label").Parent);
+        }
+
+        [Fact]
+        public void DataTemplateMakesANewBoundTreeForEachItem()
+        {
+            var template = (DataTemplate)XamlReader.Load("<t:DataTemplate " + Namespaces + "><t:TemplateContent>" +
+                "<c:TextBlock Text='{Binding Name}' /></t:TemplateContent></t:DataTemplate>");
+            var first = new Source { Name = "a" };
+            var second = new Source { Name = "b" };
+            var one = (TextBlock)((DataTemplateInstance)template.CreateInstance(first)).Child;
+            var two = (TextBlock)((DataTemplateInstance)template.CreateInstance(second)).Child;
+            Assert.Equal("a", one.Text);
+            Assert.Equal("b", two.Text);
+            first.Name = "changed";
+            Assert.Equal("changed", one.Text);
+            Assert.Equal("b", two.Text);
+            Assert.NotSame(one, two);
+        }
+
+        [Fact]
+        public void TemplatesGiveWholeTreesAndTheirContext()
+        {
+            var template = (DataTemplate)XamlReader.Load("<t:DataTemplate " + Namespaces + "><t:TemplateContent><k:StackPanel>" +
+                "<c:TextBlock Text='{Binding Name}' /><c:Button Text='go' /></k:StackPanel></t:TemplateContent></t:DataTemplate>");
+            foreach (string name in new[] { "x", "y" })
+            {
+                var panel = (StackPanel)((DataTemplateInstance)template.CreateInstance(new Source { Name = name })).Child;
+                Assert.Equal(name, ((TextBlock)panel.Children[0]).Text);
+                Assert.Equal("go", ((Button)panel.Children[1]).Text);
+            }
+
+            var controlTemplate = (ControlTemplate)XamlReader.Load("<t:ControlTemplate " + Namespaces + "><t:TemplateContent>" +
+                "<i:TextBox Text='{Binding Name}' /></t:TemplateContent></t:ControlTemplate>");
+            var textBox = (TextBox)controlTemplate.CreateInstance(new Source { Name = "ctx" });
+            Assert.Equal("ctx", textBox.Text);
+        }
+
+        [Fact]
+        public void WrittenXamlReadsBackIntoAnEqualTree()
+        {
+            var panel = new StackPanel { Id = "root", Height = new Unit(30), Margin = new Thickness(1, 2, 3, 4), Orientation = StackPanelOrientation.Horizontal };
+            panel.Background = new SolidColorBrush(Colors.Green);
+            panel.Children.Add(new TextBox { Id = "box", Text = "typed", Width = new Unit(25, UnitType.Percent) });
+            var border = new Border { Id = "border" };
+            border.Child = new TextBlock { Id = "label", Text = "label" };
+            panel.Children.Add(border);
+
+            var copy = (StackPanel)XamlReader.Load(XamlXmlWriter.WriteObject(panel));
+            Assert.Equal("root", copy.Id);
+            Assert.Equal(StackPanelOrientation.Horizontal, copy.Orientation);
+            Assert.Equal(new Unit(30), copy.Height);
+            Assert.Equal(new Thickness(1, 2, 3, 4), copy.Margin);
+            Assert.Equal(Colors.Green.Value, ((SolidColorBrush)copy.Background).Color.Value);
+            var box = Assert.IsType<TextBox>(copy.Children[0]);
+            Assert.Equal("typed", box.Text);
+            Assert.Equal(new Unit(25, UnitType.Percent), box.Width);
+            var label = Assert.IsType<TextBlock>(Assert.IsType<Border>(copy.Children[1]).Child);
+            Assert.Equal("label", label.Text);
+        }
+    }
+}
