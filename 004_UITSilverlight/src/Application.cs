@@ -28,9 +28,9 @@ namespace UIT.Silverlight
             UIT.Context.GetContext = () => new Context();
             if (ApplicationType == null)
             {
-                // Without a set ApplicationType, the first exported type in this assembly whose
-                // direct base is UIT.Application is used.
-                var x = Assembly.GetExecutingAssembly();
+                // Without a set ApplicationType, the first exported type in the running
+                // application's assembly whose direct base is UIT.Application is used.
+                var x = GetType().Assembly;
                 var ts = x.GetExportedTypes();
                 ApplicationType = ts.FirstOrDefault(t => t.BaseType == typeof(UIT.Application));
             }

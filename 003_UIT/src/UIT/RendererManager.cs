@@ -243,8 +243,8 @@ namespace UIT
             using (var reader = XmlReader.Create(Application.GetResourceStream(uri)))
             {
                 var finished = false;
-                // finished makes the loop skip Read once, since the inner loop has already moved
-                // onto the next node.
+                // Each element's attributes are read in turn; finished makes the loop skip Read once
+                // when the inner loop has already moved onto the next node.
                 while (finished || reader.Read())
                 {
                     finished = false;
@@ -264,7 +264,7 @@ namespace UIT
                                 finished = true;
                                 break;
                             }
-                        } while (reader.Read());
+                        } while (reader.MoveToNextAttribute());
                     }
                 }
 

@@ -18,6 +18,10 @@ namespace UIT {
         /// <summary>
         /// Silverlight rendering mode.
         /// </summary>
-        Silverlight = 3
+        Silverlight = 3,
+        /// <summary>
+        /// Controls are rendered once; the renderers keep the elements up to date.
+        /// </summary>
+        RenderOnce = 4
     }
 }

@@ -5,15 +5,8 @@ using System.Windows.Media;
 
 namespace UIT.Silverlight.Converters
 {
-    class ColorConverter : IValueConverter
+    partial class ColorConverter : IValueConverter
     {
-
-        public static Color Convert(Style.Color color)
-        {
-            // Channels are passed in alpha, red, green, blue order, as FromArgb expects.
-            return Color.FromArgb(color.Alpha,color.Red,color.Green,color.Blue);
-        }
-
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Only Color and Brush targets are converted; any other target type yields null.
@@ -23,11 +16,6 @@ namespace UIT.Silverlight.Converters
                 return new SolidColorBrush(Convert((Style.Color)value));
             else
                 return null;
-        }
-
-        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            throw new NotImplementedException();
         }
     }
 }

@@ -6,14 +6,9 @@ namespace UIT.Silverlight.Converters
 	/// <summary>
 	/// Converts between UIT and Silverlight colours channel by channel.
 	/// </summary>
-	public class ColorConverter : System.Windows.Data.IValueConverter
+	public partial class ColorConverter : System.Windows.Data.IValueConverter
 	{
 		#region IValueConverter implementation
-		public object Convert (object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
-		{
-			return Convert ((UIT.Style.Color)value);
-		}
-
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
 			return ConvertBack((Windows.Media.Color)value);

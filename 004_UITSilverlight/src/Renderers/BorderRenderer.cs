@@ -16,13 +16,13 @@ namespace UIT.Silverlight.Renderers
 			
 			// The border's current background is handed to the converter as the fallback when the
 			// model has no brush.
-			Result.SetBinding (System.Windows.Controls.Control.BackgroundProperty,
+			Result.SetBinding (System.Windows.Controls.Border.BackgroundProperty,
 			                   new System.Windows.Data.Binding ("Style.Background")
 			                   { Converter = new Converters.BrushConverter (Result.Background) });
 
 			// The child renderer is asked for directly; a renderer that yields no Silverlight
 			// element leaves the border empty.
-			Silverlight.IControlRenderer childRenderer = Manager.GetRenderer (control.Child, true);
+			UIT.IControlRenderer childRenderer = Manager.GetRenderer (control.Child, true);
 			childRenderer.Render (control.Child);
 			var slChildRenderer = childRenderer as ISlRenderer;
 			if(slChildRenderer != null)

@@ -15,19 +15,20 @@ namespace UIT.Silverlight.Renderers
 			// With no data source nothing is built and Result stays unset.
 			if(control.DataSource != null) {
 				Result = new System.Windows.Controls.Grid();
+				Result.DataContext = control;
 				
 				foreach(var col in control.DataGridColumns) {
 					Result.ColumnDefinitions.Add (new System.Windows.Controls.ColumnDefinition () { });
 				}
-				// The alternating template is used on the first, third and following odd rows when
-				// present; other rows use the item template.
+				// The alternating template is used on the second, fourth and following even rows when
+				// present, as DataGrid.DataBind does; other rows use the item template.
 				bool alternate = false;
 				foreach(var item in control.DataSource) {
 					Result.RowDefinitions.Add (new System.Windows.Controls.RowDefinition () { });
 					int i = 0;
 					foreach(var col in control.DataGridColumns) {
 						Windows.UIElement visualItem = null;
-						if(alternate || col.AlternatingItemTemplate == null) visualItem = Manager.Render(col.ItemTemplate.CreateInstance (item));
+						if(!alternate || col.AlternatingItemTemplate == null) visualItem = Manager.Render(col.ItemTemplate.CreateInstance (item));
 						else visualItem = Manager.Render(col.AlternatingItemTemplate.CreateInstance (item));
 						
 						System.Windows.Controls.Grid.SetColumn ((Windows.FrameworkElement)visualItem, i);

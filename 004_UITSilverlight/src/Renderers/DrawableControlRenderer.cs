@@ -7,6 +7,8 @@ using System.Linq;
 using System.Windows.Media;
 using UIT.Style;
 using System.Windows.Controls;
+using Brush = System.Windows.Media.Brush;
+using Control = System.Windows.Controls.Control;
 
 namespace UIT.Silverlight.Renderers
 {

@@ -13,6 +13,7 @@ namespace UIT.Silverlight.Renderers
 		public override void Render (Controls.Containers.Grid control)
 		{
 			Result = new System.Windows.Controls.Grid();
+			Result.DataContext = control;
 			int rowIndex = 0;
 			foreach(var row in control.Rows) {
 				var rowdef = new System.Windows.Controls.RowDefinition();

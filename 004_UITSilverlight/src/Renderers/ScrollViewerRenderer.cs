@@ -8,6 +8,7 @@ namespace UIT.Silverlight.Renderers
 		public override void Render (Controls.Containers.ScrollViewer control)
 		{
 			Result = new System.Windows.Controls.ScrollViewer();
+			Result.DataContext = control;
 			Result.Content = Manager.Render(control.Child);
 		}
 	}

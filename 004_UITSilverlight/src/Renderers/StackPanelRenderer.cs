@@ -12,9 +12,10 @@ namespace UIT.Silverlight.Renderers
         public override void Render(StackPanel control)
         {
             Result = new System.Windows.Controls.StackPanel();
-            // The orientation is copied once, so later changes on the source panel do not reach
-            // this element.
-            Result.Orientation = control.Orientation;
+            Result.DataContext = control;
+            // The orientation is copied once, by name, so later changes on the source panel do not
+            // reach this element.
+            Result.Orientation = (System.Windows.Controls.Orientation)Enum.Parse(typeof(System.Windows.Controls.Orientation), control.Orientation.ToString());
             // The handler is attached before the existing children are rendered, so later changes
             // reach this same panel.
             control.Children.CollectionChanged += Children_CollectionChanged;

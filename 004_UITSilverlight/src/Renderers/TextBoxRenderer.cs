@@ -9,10 +9,10 @@ namespace UIT.Silverlight.Renderers
 		{
 			Result = new System.Windows.Controls.TextBox ();
 			Result.DataContext = control;
-			// The binding is explicit, so the model is updated only when the handler below pushes
-			// the value.
+			// The binding is two-way and explicit, so the model is updated only when the handler
+			// below pushes the value.
 			Result.SetBinding (System.Windows.Controls.TextBox.TextProperty,
-			                   new System.Windows.Data.Binding ("Text") { UpdateSourceTrigger = System.Windows.Data.UpdateSourceTrigger.Explicit });
+			                   new System.Windows.Data.Binding ("Text") { Mode = System.Windows.Data.BindingMode.TwoWay, UpdateSourceTrigger = System.Windows.Data.UpdateSourceTrigger.Explicit });
 			Result.TextChanged += new System.Windows.Controls.TextChangedEventHandler(Result_TextChanged);
 		}
 
