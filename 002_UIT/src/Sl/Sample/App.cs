@@ -3,7 +3,7 @@ using UIT.Silverlight;
 
 namespace UIT.Sl.Sample
 {
-   public class App : Application
+   public class App : Silverlight.Application
     {
        public App()
        {
