@@ -43,6 +43,17 @@ namespace UIT.Tests
         }
 
         [Fact]
+        public void UndoWithNothingLeftToUndoDoesNothing()
+        {
+            Run(1);
+            processor.Undo();
+            processor.Undo();
+            Assert.Equal(0, counter.Value);
+            processor.Redo();
+            Assert.Equal(1, counter.Value);
+        }
+
+        [Fact]
         public void KeepsAtMostTwentyUndoableCommands()
         {
             Run(25);

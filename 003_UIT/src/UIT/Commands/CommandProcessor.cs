@@ -113,7 +113,7 @@ namespace UIT.Commands {
         /// </summary>
         public void Undo() {
             // nothing to undo 
-            if (stack.Count == 0) return;
+            if (!Undo_Enabled) return;
 
             // get last command that hasnt be done
             ICommand command = stack[stack.Count - currentIndex - 1];
