@@ -1,12 +1,26 @@
 using System;
+using System.ComponentModel;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Markup;
+using UIT.Controls;
+using UIT.Controls.Containers;
+using UIT.Controls.Data;
 using UIT.Controls.Input;
 using UIT.Markup;
 using Xunit;
 
 namespace UIT.Tests
 {
+    /// <summary>Test helper: a source whose bound property has no setter.</summary>
+    public class Titled : INotifyPropertyChanged
+    {
+        private string title = "first";
+        public string Title { get { return title; } }
+        public void Rename(string value) { title = value; PropertyChanged(this, new PropertyChangedEventArgs("Title")); }
+        public event PropertyChangedEventHandler PropertyChanged = delegate { };
+    }
+
     public class BindingTests
     {
         /// <summary>Test helper: what the XAML loader hands a markup extension.</summary>
@@ -68,6 +82,48 @@ namespace UIT.Tests
         {
             TextBox textBox = Bind(new Binding("Name") { StringFormat = "<{0}>", Mode = BindingMode.OneWay }, new Source { Name = "x" });
             Assert.Equal("<x>", textBox.Text);
+        }
+
+        /// <summary>Loads markup inside a StackPanel, as a page's markup is loaded, then gives the panel its DataContext.</summary>
+        private static T Load<T>(string markup, object dataContext)
+        {
+            var panel = (StackPanel)XamlReader.Load("<k:StackPanel " + XamlTests.Namespaces + ">" + markup + "</k:StackPanel>");
+            panel.DataContext = dataContext;
+            return (T)panel.Children[0];
+        }
+
+        [Fact]
+        public void DefaultModeShowsAReadOnlySourceAndFollowsIt()
+        {
+            var source = new Titled();
+            TextBlock block = Load<TextBlock>("<c:TextBlock Text='{Binding Title}' />", source);
+            Assert.Equal("first", block.Text);
+            source.Rename("second");
+            Assert.Equal("second", block.Text);
+        }
+
+        [Fact]
+        public void DefaultModeStringFormatShowsTheTextAndKeepsTheSource()
+        {
+            var source = new Source { Name = "x" };
+            TextBlock block = Load<TextBlock>("<c:TextBlock Text='{Binding Name, StringFormat=~{0}~}' />", source);
+            Assert.Equal("~x~", block.Text);
+            Assert.Equal("x", source.Name);
+        }
+
+        [Fact]
+        public void BoundParameterTakesTheSourcesNewValue()
+        {
+            var source = new Source { Name = "a" };
+            ItemsControl items = Load<ItemsControl>("<d:ItemsControl><d:ItemsControl.DataSource>" +
+                "<d:ObjectDataProvider TypeName='UIT.Tests.Business, UIT.Tests' SelectMethod='Echo'><d:ObjectDataProvider.SelectParameters>" +
+                "<p:Parameter Name='prefix'><p:Parameter.ValueBinding><Binding Path='Name' /></p:Parameter.ValueBinding></p:Parameter>" +
+                "</d:ObjectDataProvider.SelectParameters></d:ObjectDataProvider>" +
+                "</d:ItemsControl.DataSource></d:ItemsControl>", source);
+            var provider = (ObjectDataProvider)items.DataSource;
+            Assert.Equal(new object[] { "a" }, provider.Select().Cast<object>());
+            source.Name = "b";
+            Assert.Equal(new object[] { "b" }, provider.Select().Cast<object>());
         }
     }
 }

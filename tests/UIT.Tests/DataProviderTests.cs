@@ -13,6 +13,7 @@ namespace UIT.Tests
     {
         public static List<string> Calls = new List<string>();
         public IEnumerable<string> Find(string prefix, int count) { return Enumerable.Range(1, count).Select(i => prefix + i); }
+        public IEnumerable<string> Echo(string prefix) { return new[] { prefix }; }
         public void Add(string name) { Calls.Add("add " + name); }
         public void Save(string name) { Calls.Add("save " + name); }
         public void Remove(string name) { Calls.Add("remove " + name); }

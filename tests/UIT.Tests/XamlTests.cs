@@ -20,9 +20,10 @@ namespace UIT.Tests
 
     public class XamlTests
     {
-        private const string Namespaces = "xmlns='clr-namespace:UIT.Markup;assembly=UIT' " +
+        internal const string Namespaces = "xmlns='clr-namespace:UIT.Markup;assembly=UIT' " +
             "xmlns:t='clr-namespace:UIT.Controls.Template;assembly=UIT' xmlns:c='clr-namespace:UIT.Controls;assembly=UIT' " +
-            "xmlns:k='clr-namespace:UIT.Controls.Containers;assembly=UIT' xmlns:i='clr-namespace:UIT.Controls.Input;assembly=UIT'";
+            "xmlns:k='clr-namespace:UIT.Controls.Containers;assembly=UIT' xmlns:i='clr-namespace:UIT.Controls.Input;assembly=UIT' " +
+            "xmlns:d='clr-namespace:UIT.Controls.Data;assembly=UIT' xmlns:p='clr-namespace:UIT.Controls.Data.Parameters;assembly=UIT'";
 
         public XamlTests() { TestContext.Use(); }
 

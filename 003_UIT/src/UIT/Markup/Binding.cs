@@ -109,6 +109,7 @@ namespace UIT.Markup {
             private readonly Binding binding;
             private BindingFragment initialFragment;
             private List<BindingFragment> fragments;
+            private bool settingTarget;
 
             public BindingEvaluator(Binding binding, object target, PropertyInfo targetProperty) {
                 this.target = target;
@@ -126,7 +127,7 @@ namespace UIT.Markup {
 
 
             private void target_PropertyChanged(object sender, PropertyChangedEventArgs e) {
-                if (e.PropertyName == targetProperty.Name) {
+                if (e.PropertyName == targetProperty.Name && !settingTarget) {
                     // GetValue(0, 1) walks every fragment except the last to reach the object that
                     // owns the final member. For the path A.B, it returns the value of A, and B is
                     // then set on that object.
@@ -163,9 +164,9 @@ namespace UIT.Markup {
 
                 //will always have fragments.
                 for (Int32 i = skip; i < fragments.Count - stop; i++) current = fragments[i].GetValue(current);
-                // When StringFormat is set, the result is always a string, whatever type the
-                // target property has.
-                if (!String.IsNullOrEmpty(binding.StringFormat)) return String.Format(binding.StringFormat, current);
+                // When StringFormat is set, the whole path's value is always a string, whatever type
+                // the target property has.
+                if (stop == 0 && !String.IsNullOrEmpty(binding.StringFormat)) return String.Format(binding.StringFormat, current);
 
                 return current;
             }
@@ -199,7 +200,11 @@ namespace UIT.Markup {
             void fragment_PropertyChanged(object sender, PropertyChangedEventArgs e) {
                 if (e.PropertyName == "Value") {
                     BindingFragment fragment = (BindingFragment)sender;
-                    targetProperty.SetValue(target, Convert(GetValue(null)), null);
+                    // A target property that cannot be written (IParameter.Value) is read on demand.
+                    if (!targetProperty.CanWrite) return;
+                    // The target's own change notification is not written back to the source.
+                    settingTarget = true;
+                    try { targetProperty.SetValue(target, Convert(GetValue(null)), null); } finally { settingTarget = false; }
                 }
             }
 
