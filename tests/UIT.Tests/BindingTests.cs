@@ -115,11 +115,7 @@ namespace UIT.Tests
         public void BoundParameterTakesTheSourcesNewValue()
         {
             var source = new Source { Name = "a" };
-            ItemsControl items = Load<ItemsControl>("<d:ItemsControl><d:ItemsControl.DataSource>" +
-                "<d:ObjectDataProvider TypeName='UIT.Tests.Business, UIT.Tests' SelectMethod='Echo'><d:ObjectDataProvider.SelectParameters>" +
-                "<p:Parameter Name='prefix'><p:Parameter.ValueBinding><Binding Path='Name' /></p:Parameter.ValueBinding></p:Parameter>" +
-                "</d:ObjectDataProvider.SelectParameters></d:ObjectDataProvider>" +
-                "</d:ItemsControl.DataSource></d:ItemsControl>", source);
+            ItemsControl items = Load<ItemsControl>(XamlTests.BoundList, source);
             var provider = (ObjectDataProvider)items.DataSource;
             Assert.Equal(new object[] { "a" }, provider.Select().Cast<object>());
             source.Name = "b";

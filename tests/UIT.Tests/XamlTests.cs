@@ -3,6 +3,8 @@ using System.Linq;
 using System.Windows.Markup;
 using UIT.Controls;
 using UIT.Controls.Containers;
+using UIT.Controls.Data;
+using UIT.Controls.Data.Parameters;
 using UIT.Controls.Input;
 using UIT.Controls.Template;
 using UIT.Sl.Xaml;
@@ -24,6 +26,12 @@ namespace UIT.Tests
             "xmlns:t='clr-namespace:UIT.Controls.Template;assembly=UIT' xmlns:c='clr-namespace:UIT.Controls;assembly=UIT' " +
             "xmlns:k='clr-namespace:UIT.Controls.Containers;assembly=UIT' xmlns:i='clr-namespace:UIT.Controls.Input;assembly=UIT' " +
             "xmlns:d='clr-namespace:UIT.Controls.Data;assembly=UIT' xmlns:p='clr-namespace:UIT.Controls.Data.Parameters;assembly=UIT'";
+
+        /// <summary>Test data: a list whose provider's parameter is bound to the list's DataContext.Name.</summary>
+        internal const string BoundList = "<d:ItemsControl><d:ItemsControl.DataSource>" +
+            "<d:ObjectDataProvider TypeName='UIT.Tests.Business, UIT.Tests' SelectMethod='Echo'><d:ObjectDataProvider.SelectParameters>" +
+            "<p:Parameter Name='prefix'><p:Parameter.ValueBinding><Binding Path='Name' /></p:Parameter.ValueBinding></p:Parameter>" +
+            "</d:ObjectDataProvider.SelectParameters></d:ObjectDataProvider></d:ItemsControl.DataSource></d:ItemsControl>";
 
         public XamlTests() { TestContext.Use(); }
 
@@ -110,6 +118,36 @@ namespace UIT.Tests
             Assert.Equal(new Unit(25, UnitType.Percent), box.Width);
             var label = Assert.IsType<TextBlock>(Assert.IsType<Border>(copy.Children[1]).Child);
             Assert.Equal("label", label.Text);
+        }
+
+        [Fact]
+        public void TemplateWithABoundDataProviderListsEachItemsOwnResults()
+        {
+            var template = (DataTemplate)XamlReader.Load("<t:DataTemplate " + Namespaces + "><t:TemplateContent>" + BoundList + "</t:TemplateContent></t:DataTemplate>");
+            foreach (string name in new[] { "a", "b" })
+            {
+                var items = (ItemsControl)((DataTemplateInstance)template.CreateInstance(new Source { Name = name })).Child;
+                Assert.Equal(new object[] { name }, items.DataSource.Cast<object>());
+            }
+        }
+
+        [Fact]
+        public void ListsBuiltAtRunTimeStayOutOfWrittenXaml()
+        {
+            var provider = new ObjectDataProvider { TypeName = typeof(Business).AssemblyQualifiedName, SelectMethod = "Echo" };
+            provider.SelectParameters.Add(new Parameter { Name = "prefix", Value = "row" });
+            var grid = new DataGrid { DataSource = provider };
+            Assert.Single(grid.Children);
+            var pick = new SelectableItemsControl { DataSource = new EnumerableDataProvider() };
+            pick.Wrappers.Add(new SelectableItemsControl.ItemWrapper(pick) { Item = "item" });
+            var panel = new StackPanel();
+            panel.Children.Add(grid);
+            panel.Children.Add(pick);
+
+            var copy = (StackPanel)XamlReader.Load(XamlXmlWriter.WriteObject(panel));
+            Assert.Equal(new[] { typeof(DataGrid), typeof(SelectableItemsControl) }, copy.Children.Select(c => c.GetType()));
+            Assert.Single(((DataGrid)copy.Children[0]).Children);
+            Assert.Empty(((SelectableItemsControl)copy.Children[1]).Wrappers);
         }
     }
 }

@@ -19,6 +19,7 @@ namespace UIT.Controls.Data
 
         public List<Column> DataGridColumns { get; set; }
 
+        [System.Xml.Serialization.XmlIgnore]
         public ControlCollection<Row> Rows { get; private set; }
 
         private IDisposableObservableCollection<IContainer, IControl> children;

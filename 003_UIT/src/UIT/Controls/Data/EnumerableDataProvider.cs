@@ -104,6 +104,7 @@ namespace UIT.Controls.Data {
             throw new NotImplementedException();
         }
 
+        [System.Xml.Serialization.XmlIgnore]
         public IControl Parent {
             get;
             set;

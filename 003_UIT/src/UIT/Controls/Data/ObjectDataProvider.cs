@@ -16,6 +16,7 @@ namespace UIT.Controls.Data {
     public class ObjectDataProvider : IParametersDataProvider
     {
 
+        [System.Xml.Serialization.XmlIgnore]
         public IControl Parent { get; set; }
 
         private string typeName;

@@ -49,6 +49,7 @@ namespace UIT.Controls.Data {
 
         private ItemWrapper selectedWrapper;
 
+        [System.Xml.Serialization.XmlIgnore]
         public IDisposableObservableCollection<SelectableItemsControl, ItemWrapper> Wrappers { get; private set; }
 
         public Object SelectedItem {

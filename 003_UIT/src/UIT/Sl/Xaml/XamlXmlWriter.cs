@@ -41,7 +41,7 @@ namespace UIT.Sl.Xaml
         /// <summary>
         /// Values that convert to text are attributes, other values property elements, and the
         /// content property's items child elements; null values and properties that cannot be set
-        /// are left out.
+        /// are left out, but for lists, whose items markup adds to the list the object holds.
         /// </summary>
         private static XElement Write(object obj, IDictionary<string, string> assemblies)
         {
@@ -52,9 +52,9 @@ namespace UIT.Sl.Xaml
             IEnumerable<CacheAccessor> accessors = XamlCacheWriter.GetCachedAccessors(type);
             foreach (CacheAccessor accessor in accessors.Where(a => !a.IsContentProperty))
             {
-                if (type.GetProperties().First(p => p.Name == accessor.Name).GetSetMethod() == null) continue;
                 object value = accessor.Invoke(obj);
                 if (value == null || IsEmptyList(value)) continue;
+                if (!(value is IList) && type.GetProperties().First(p => p.Name == accessor.Name).GetSetMethod() == null) continue;
                 if (XamlCacheWriter.WriteAsAttribute(value)) AddAttribute(element, accessor.Name, value);
                 else element.Add(new XElement(ns + (type.Name + "." + accessor.Name), WriteItems(value, assemblies)));
             }

@@ -52,6 +52,7 @@ namespace UIT.Controls.Data.Parameters
 		}
 		#endregion
 		#region IContainable Members ************************************************************************************************************************************************
+		[System.Xml.Serialization.XmlIgnore]
 		public IDataProvider Parent { get; set; }
 		#endregion
 		#region IBindingContainer Members *******************************************************************************************************************************************
