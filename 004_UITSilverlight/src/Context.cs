@@ -31,7 +31,7 @@ namespace UIT.Silverlight
 			}
 
 			public System.Security.Principal.IPrincipal User {
-				get { throw new NotImplementedException (); }
+				get { return System.Threading.Thread.CurrentPrincipal; }
 			}
 
 			/// <summary>

@@ -14,6 +14,7 @@ namespace UIT.Tests
         public static List<string> Calls = new List<string>();
         public IEnumerable<string> Find(string prefix, int count) { return Enumerable.Range(1, count).Select(i => prefix + i); }
         public IEnumerable<string> Echo(string prefix) { return new[] { prefix }; }
+        public IEnumerable<string> OrdersOf(System.Security.Principal.IPrincipal user) { return new[] { "order of " + user.Identity.Name }; }
         public void Add(string name) { Calls.Add("add " + name); }
         public void Save(string name) { Calls.Add("save " + name); }
         public void Remove(string name) { Calls.Add("remove " + name); }

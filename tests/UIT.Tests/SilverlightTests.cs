@@ -88,6 +88,24 @@ namespace UIT.Tests
         }
 
         [Fact]
+        public void UserNameParameterPassesTheSignedInUser()
+        {
+            RunTestApplication(TextWriter.Null);
+            var provider = new UIT.Controls.Data.ObjectDataProvider { TypeName = typeof(Business).AssemblyQualifiedName, SelectMethod = "OrdersOf" };
+            provider.SelectParameters.Add(new UIT.Controls.Data.Parameters.UserNameParameter { Name = "user" });
+            System.Security.Principal.IPrincipal before = System.Threading.Thread.CurrentPrincipal;
+            System.Threading.Thread.CurrentPrincipal = new System.Security.Principal.GenericPrincipal(new System.Security.Principal.GenericIdentity("ann"), new[] { "clerk" });
+            try
+            {
+                Assert.Equal(new object[] { "order of ann" }, System.Linq.Enumerable.Cast<object>(provider.Select()));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentPrincipal = before;
+            }
+        }
+
+        [Fact]
         public void UnitConverterMapsGridLengthsAndDoubles()
         {
             IValueConverter converter = Internal("UnitConverter");
