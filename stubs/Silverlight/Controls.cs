@@ -32,11 +32,14 @@ namespace System.Windows.Controls
     public class Button : ContentControl
     {
         public event RoutedEventHandler Click;
+        public System.Windows.Input.ICommand Command { get; set; }
+        public object CommandParameter { get; set; }
 
-        /// <summary>What a click on the button does; the host calls it.</summary>
+        /// <summary>What a click on the button does: Click, then the command where it can execute; the host calls it.</summary>
         internal void OnClick()
         {
             if (Click != null) Click(this, new RoutedEventArgs());
+            if (Command != null && Command.CanExecute(CommandParameter)) Command.Execute(CommandParameter);
         }
     }
 

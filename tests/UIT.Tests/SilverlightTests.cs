@@ -26,6 +26,7 @@ namespace UIT.Tests
         public TestUitApp()
         {
             CommandProcessor.Manager.RegisterCommand<Tally>("tally");
+            CommandProcessor.Manager.RegisterCommand<Tally>("locked");
             Start += delegate { Started = true; };
             Stop += delegate { Stopped = true; };
         }
@@ -38,12 +39,12 @@ namespace UIT.Tests
             return (IValueConverter)Activator.CreateInstance(typeof(SlRendererManager).Assembly.GetType("UIT.Silverlight.Converters." + name));
         }
 
-        private static TestUitApp RunTestApplication(TextWriter output)
+        private static TestUitApp RunTestApplication(TextWriter output, string input = "")
         {
             var application = new UIT.Silverlight.Application { ApplicationType = typeof(TestUitApp), StartupUri = new Uri("/UIT.Tests;component/Pages/TestPage.xaml", UriKind.Relative) };
             TestUitApp uitApplication = null;
             application.Startup += delegate { uitApplication = (TestUitApp)UIT.Context.Current.Application; };
-            SW.Host.Run(application, new StringReader(""), output);
+            SW.Host.Run(application, new StringReader(input), output);
             Assert.IsType<TestPage>(((System.Windows.Controls.UserControl)application.RootVisual).DataContext);
             return uitApplication;
         }
@@ -82,6 +83,17 @@ namespace UIT.Tests
             Assert.False(new UIT.WPF.Command("guarded").CanExecute(null));
             int before = Tally.Count;
             new UIT.WPF.Command("tally").Execute(5);
+            Assert.Equal(before + 1, Tally.Count);
+            application.CommandProcessor.Undo();
+            Assert.Equal(before, Tally.Count);
+        }
+
+        [Fact]
+        public void ButtonThatNamesAGrantedCommandRunsItOnAClick()
+        {
+            NAcl.AclManager.Allow("/Commands/tally", "Execute", null);
+            int before = Tally.Count;
+            TestUitApp application = RunTestApplication(TextWriter.Null, "click 3\nclick 4\n");
             Assert.Equal(before + 1, Tally.Count);
             application.CommandProcessor.Undo();
             Assert.Equal(before, Tally.Count);

@@ -14,6 +14,10 @@ namespace UIT.Silverlight.Renderers
 			Result.SetBinding(System.Windows.Controls.Button.ContentProperty,
 			                  new System.Windows.Data.Binding("Text"));
 			Result.Click += new RoutedEventHandler(Result_Click);
+			if (!string.IsNullOrEmpty(control.Command)) {
+				Result.Command = new UIT.WPF.Command(control.Command);
+				Result.CommandParameter = control.Argument;
+			}
 		}
 
 		/// <summary>
