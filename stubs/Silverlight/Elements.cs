@@ -52,6 +52,13 @@ namespace System.Windows
 
     public class UIElement : DependencyObject
     {
+        public event Input.KeyEventHandler KeyDown;
+
+        /// <summary>What a key pressed on the element does; the host calls it as it routes the key.</summary>
+        internal void OnKeyDown(Input.KeyEventArgs e)
+        {
+            if (KeyDown != null) KeyDown(this, e);
+        }
     }
 
     public class FrameworkElement : UIElement

@@ -100,6 +100,15 @@ namespace UIT.Tests
         }
 
         [Fact]
+        public void KeyBindingOfAContainerRunsItsCommandForTheKeyWithItsModifiers()
+        {
+            NAcl.AclManager.Allow("/Commands/tally", "Execute", null);
+            int before = Tally.Count;
+            RunTestApplication(TextWriter.Null, "key 1 83 Control\nkey 1 83\nkey 1 84 Control\n");
+            Assert.Equal(before + 1, Tally.Count);
+        }
+
+        [Fact]
         public void UserNameParameterPassesTheSignedInUser()
         {
             RunTestApplication(TextWriter.Null);
