@@ -32,8 +32,9 @@ namespace UIT.Silverlight.Renderers.Specials
 
 		private void Result_KeyDown (object sender, KeyEventArgs e)
 		{
+			KeyModifiers held = HeldModifiers();
 			foreach (KeyCommandBinding binding in control.KeyCommandBindings) {
-				if (e.PlatformKeyCode != (int)(binding.Key & Keys.KeyCode) || HeldModifiers() != binding.Modifiers)
+				if (e.PlatformKeyCode != (int)(binding.Key & Keys.KeyCode) || held != binding.Modifiers)
 					continue;
 				ICommand command = new UIT.WPF.Command(binding.CommandName);
 				if (command.CanExecute(binding.CommandParameter))
