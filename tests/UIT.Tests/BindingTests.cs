@@ -78,6 +78,45 @@ namespace UIT.Tests
         }
 
         [Fact]
+        public void InitWritesBackBeforeAnyReadAndDisposeStopsIt()
+        {
+            var source = new Source { Name = "a" };
+            var textBox = new TextBox { DataContext = source };
+            var binding = new Binding("Name");
+            binding.Init((IDataContext)textBox, "Text");
+            textBox.Text = "typed";
+            Assert.Equal("typed", source.Name);
+
+            TextBox bound = Bind(new Binding("Name"), source);
+            bound.RemoveBinding("Text");
+            bound.Text = "after";
+            Assert.Equal("typed", source.Name);
+        }
+
+        [Fact]
+        public void SourceTakesThePlaceOfTheDataContext()
+        {
+            var source = new Source { Name = "own" };
+            TextBox textBox = Bind(new Binding("Name") { Source = source }, new Source { Name = "context" });
+            Assert.Equal("own", textBox.Text);
+            source.Name = "changed";
+            Assert.Equal("changed", textBox.Text);
+        }
+
+        [Fact]
+        public void FragmentStillNotifiesAfterAFailedWrite()
+        {
+            var source = new Source { Name = "a" };
+            var fragment = new BindingFragment(true) { Member = "Name" };
+            fragment.GetValue(source);
+            int changes = 0;
+            fragment.PropertyChanged += (sender, e) => { if (e.PropertyName == "Value") changes++; };
+            Assert.ThrowsAny<Exception>(() => fragment.SetValue(source, 5));
+            source.Name = "b";
+            Assert.Equal(1, changes);
+        }
+
+        [Fact]
         public void FormatsWithStringFormat()
         {
             TextBox textBox = Bind(new Binding("Name") { StringFormat = "<{0}>", Mode = BindingMode.OneWay }, new Source { Name = "x" });

@@ -67,6 +67,32 @@ namespace UIT.Tests
         }
 
         [Fact]
+        public void GridChildrenCountAndClear()
+        {
+            var grid = new Grid();
+            grid.Rows.Add(new Row());
+            System.Collections.Generic.ICollection<IControl> children = ((IContainer)grid).Children;
+            Assert.Equal(grid.Rows.Count, children.Count);
+            Assert.False(children.IsReadOnly);
+            children.Clear();
+            Assert.Empty(grid.Rows);
+        }
+
+        [Fact]
+        public void SingleChildIsEnumeratedOnlyWhenSetAndReportedWhenReplaced()
+        {
+            var border = new Border();
+            Assert.Empty(border.Children);
+            var first = new TextBlock();
+            border.Child = first;
+            System.Collections.Specialized.NotifyCollectionChangedEventArgs change = null;
+            border.Children.CollectionChanged += (sender, e) => change = e;
+            border.Child = new TextBlock();
+            Assert.Equal(System.Collections.Specialized.NotifyCollectionChangedAction.Replace, change.Action);
+            Assert.Same(first, change.OldItems[0]);
+        }
+
+        [Fact]
         public void FindControlSearchesAtAnyDepth()
         {
             TestContext.Use();
@@ -84,6 +110,9 @@ namespace UIT.Tests
             Assert.Same(deep, page.FindControl<TextBox>("deep"));
             Assert.Same(deep, grid.FindControl<TextBox>("deep"));
             Assert.Null(page.FindControl<TextBox>("missing"));
+            var finder = new ControlFinder();
+            Assert.Same(deep, finder.Find("deep", page));
+            Assert.Null(finder.Find("missing", page));
         }
     }
 }

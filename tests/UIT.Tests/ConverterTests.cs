@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using UIT.Controls.Data;
 using UIT.Converters;
@@ -57,6 +58,7 @@ namespace UIT.Tests
             Assert.Equal(new Thickness(3), converter.ConvertFrom(null, Invariant, "3"));
             Assert.Equal(new Thickness(4, 8, 4, 8), converter.ConvertFrom(null, Invariant, "4,8"));
             Assert.Equal(new Thickness(1, 2, 3, 4), converter.ConvertFrom(null, Invariant, "1,2,3,4"));
+            Assert.Equal(new Thickness(1, 2, 3, 4), converter.ConvertFrom(null, Invariant, "1, 2, 3, 4"));
             Assert.Throws<FormatException>(() => converter.ConvertFrom(null, Invariant, "1,2,3"));
             // A culture whose decimal separator is ',' separates the values with ';'.
             Assert.Equal(new Thickness(1.5, 2, 1.5, 2), converter.ConvertFrom(null, new CultureInfo("de-DE"), "1,5;2"));
@@ -78,6 +80,20 @@ namespace UIT.Tests
             var list = new List<string> { "a" };
             var provider = (EnumerableDataProvider)new DataProviderConverter().ConvertTo(list, typeof(IDataProvider));
             Assert.Same(list, provider.Enumerable);
+            Assert.True(new DataProviderConverter().CanConvertFrom(list.GetType()));
+            Assert.Same(list, ((EnumerableDataProvider)new DataProviderConverter().ConvertFrom(list)).Enumerable);
+        }
+
+        /// <summary>Test helper: a property that names its converter.</summary>
+        public class Sized { [TypeConverter(typeof(UnitConverter))] public Unit Size { get; set; } }
+
+        [Fact]
+        public void ConverterNamedOnAPropertyOrParameterConvertsFromTheValue()
+        {
+            Assert.Equal(new Unit(10), UIT.Utils.TypeUtil.Convert("10px", typeof(Sized).GetProperty("Size")));
+            var provider = new ObjectDataProvider { TypeName = typeof(Business).AssemblyQualifiedName, SelectMethod = "Measure" };
+            provider.SelectParameters.Add(new UIT.Controls.Data.Parameters.Parameter { Name = "width", Value = "50%" });
+            Assert.Equal(new object[] { "Percent 50" }, System.Linq.Enumerable.Cast<object>(provider.Select()));
         }
     }
 }

@@ -13,7 +13,9 @@ namespace UIT.Tests
     {
         public static List<string> Calls = new List<string>();
         public IEnumerable<string> Find(string prefix, int count) { return Enumerable.Range(1, count).Select(i => prefix + i); }
+        public IEnumerable<string> Echo() { return new[] { "none" }; }
         public IEnumerable<string> Echo(string prefix) { return new[] { prefix }; }
+        public IEnumerable<string> Measure([System.ComponentModel.TypeConverter(typeof(UIT.Converters.UnitConverter))] UIT.Style.Unit width) { return new[] { width.Type + " " + width.Value }; }
         public IEnumerable<string> OrdersOf(System.Security.Principal.IPrincipal user) { return new[] { "order of " + user.Identity.Name }; }
         public void Add(string name) { Calls.Add("add " + name); }
         public void Save(string name) { Calls.Add("save " + name); }
@@ -59,6 +61,31 @@ namespace UIT.Tests
             provider.Update();
             provider.Delete();
             Assert.Equal(new[] { "add x", "save x", "remove x" }, Business.Calls);
+        }
+
+        [Fact]
+        public void ArgumentsGoByNameToTheOverloadThatTakesThem()
+        {
+            ObjectDataProvider provider = Provider();
+            provider.SelectParameters.Add(new Parameter { Name = "count", Value = 2 });
+            provider.SelectParameters.Add(new Parameter { Name = "prefix", Value = "n" });
+            Assert.Equal(new object[] { "n1", "n2" }, provider.Cast<object>());
+
+            ObjectDataProvider echo = Provider("Echo");
+            echo.SelectParameters.Add(new Parameter { Name = "prefix", Value = "x" });
+            Assert.Equal(new object[] { "x" }, echo.Cast<object>());
+        }
+
+        [Fact]
+        public void CancelledCreationRunsNoOperation()
+        {
+            ObjectDataProvider provider = Provider("Fail");
+            provider.InsertParameters.Add(new Parameter { Name = "name", Value = "x" });
+            provider.ObjectCreating += (sender, e) => e.Cancel = true;
+            Business.Calls.Clear();
+            Assert.Empty(provider.Select().Cast<object>());
+            provider.Insert();
+            Assert.Empty(Business.Calls);
         }
 
         [Fact]

@@ -62,6 +62,14 @@ namespace UIT.Tests
         }
 
         [Fact]
+        public void PageLoadsFromAPathInTheApplication()
+        {
+            new UIT.Sample.Sl.App();
+            MyFirstPage loaded = RendererManager.Load(new MyFirstPage(), "MyFirstPage.xaml");
+            Assert.IsType<TextBox>(((UIT.Controls.Containers.StackPanel)loaded.Children[0]).Children[0]);
+        }
+
+        [Fact]
         public void SecondHostAppFindsTheSampleAppItself()
         {
             string output = Run(new UIT.Sl.Sample.App(), "click 2\n");

@@ -20,6 +20,13 @@ namespace UIT.Tests
         public void OnClick(object sender, EventArgs e) { Clicks++; }
     }
 
+    /// <summary>Test helper: a control with an indexer and a write-only property.</summary>
+    public class Indexed : TextBlock
+    {
+        public string this[string key] { get { return key; } set { } }
+        public string Note { set { } }
+    }
+
     public class XamlTests
     {
         internal const string Namespaces = "xmlns='clr-namespace:UIT.Markup;assembly=UIT' " +
@@ -118,6 +125,15 @@ namespace UIT.Tests
             Assert.Equal(new Unit(25, UnitType.Percent), box.Width);
             var label = Assert.IsType<TextBlock>(Assert.IsType<Border>(copy.Children[1]).Child);
             Assert.Equal("label", label.Text);
+        }
+
+        [Fact]
+        public void WriterSkipsIndexersAndWriteOnlyProperties()
+        {
+            var panel = new StackPanel();
+            panel.Children.Add(new Indexed { Text = "x" });
+            var copy = (StackPanel)XamlReader.Load(XamlXmlWriter.WriteObject(panel));
+            Assert.Equal("x", Assert.IsType<Indexed>(copy.Children[0]).Text);
         }
 
         [Fact]

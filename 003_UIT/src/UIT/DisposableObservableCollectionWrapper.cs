@@ -63,7 +63,7 @@ namespace UIT {
         /// <seealso cref="ICollection<TChild>.Clear"/>
         /// </summary>
         public void Clear() {
-            ((ICollection<TChild>)((object)this.innerList)).Clear();
+            ((ICollection<TRealChild>)this.innerList).Clear();
         }
         /// <summary>
         /// <seealso cref="ICollection<TChild>.Contains(TChild)"/>
@@ -88,14 +88,14 @@ namespace UIT {
         /// <seealso cref="ICollection<TChild>.Count"/>
         /// </summary>
         public int Count {
-            get { return ((ICollection<TChild>)((object)this.innerList)).Count; }
+            get { return ((ICollection<TRealChild>)this.innerList).Count; }
         }
 
         /// <summary>
         /// <seealso cref="ICollection<TChild>.IsReadOnly"/>
         /// </summary>
         public bool IsReadOnly {
-            get { return ((ICollection<TChild>)((object)this.innerList)).IsReadOnly; }
+            get { return ((ICollection<TRealChild>)this.innerList).IsReadOnly; }
         }
 
         /// <summary>

@@ -152,8 +152,8 @@ namespace UIT
         }
 
         /// <summary>
-        /// Unregistered control types walk up base classes; once the base is object an
-        /// UnkownControlRenderer is used and still initialised.
+        /// Unregistered control types walk up base classes; once the base is object, or there is
+        /// none (an interface), an UnkownControlRenderer is used and still initialised.
         /// </summary>
         public IControlRenderer GetControlRenderer(Type type,bool initialize = true)
         {
@@ -162,7 +162,7 @@ namespace UIT
 
              if(!renderers.TryGetValue(type,out rendererType))
              {
-                if(type.BaseType != typeof(object))
+                if(type.BaseType != null && type.BaseType != typeof(object))
                     return GetControlRenderer(type.BaseType, initialize);
 
                  retVal = new UnkownControlRenderer();
@@ -203,7 +203,7 @@ namespace UIT
 
         public static T Load<T>(T instance, string path)
         {
-            return Load<T>(instance, new Uri(path));
+            return Load<T>(instance, new Uri(path, UriKind.Relative));
         }
 
         public static T Load<T>(T instance,Uri uri)

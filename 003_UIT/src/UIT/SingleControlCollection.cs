@@ -26,9 +26,11 @@ namespace UIT
             // returns here instead of recursing.
             if (EqualityComparer<TChild>.Default.Equals(processingItem, item)) return;
             processingItem = item;
+            // A different child held before is reported as replaced.
+            TChild old = child;
             child = item;
             if (child != null) child.Parent = parent;
-            if (CollectionChanged != null) CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, 0));
+            if (CollectionChanged != null) CollectionChanged(this, old == null || EqualityComparer<TChild>.Default.Equals(old, item) ? new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, 0) : new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, old, 0));
             // Reset after the notification so a later Add of the same item is processed normally.
             processingItem = default(TChild);
         }
@@ -68,9 +70,8 @@ namespace UIT
         }
         public IEnumerator<TChild> GetEnumerator()
         {
-            // Always yields exactly one element, which is the default value when the collection is
-            // empty.
-            yield return child;
+            // Yields the child, or nothing when the collection is empty.
+            if (child != null) yield return child;
         }
         IEnumerator IEnumerable.GetEnumerator()
         {
@@ -93,8 +94,8 @@ namespace UIT
         int IList.Add(object value)
         {
             Add((TChild)value);
-            // Returns 1 regardless of the position the item ends up at, which is always 0.
-            return 1;
+            // The item always ends up at position 0.
+            return 0;
         }
         bool IList.Contains(object value)
         {
@@ -145,8 +146,8 @@ namespace UIT
         }
         object ICollection.SyncRoot
         {
-            // Returns null rather than an object, so callers cannot lock on this collection.
-            get { return null; }
+            // The collection itself is the object callers lock on.
+            get { return this; }
         }
     }
     public class SingleControlCollection<TContainer, TControl> : SingleItemDisposableObservableCollection<TContainer, TControl>

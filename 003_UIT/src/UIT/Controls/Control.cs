@@ -201,9 +201,12 @@ namespace UIT.Controls {
         #region IDisposable Members
 
         public virtual void Dispose() {
-            // Clearing the event drops references to subscribers.
+            // Clearing the event drops references to subscribers; the registered bindings let go
+            // of their sources.
             Initialized = null;
             this.Metadata = null;
+            foreach (Binding binding in bindings.Values) binding.Dispose();
+            bindings.Clear();
         }
         #endregion
 

@@ -18,14 +18,14 @@ namespace UIT.Converters
         #region Methods *************************************************************************************************************************************************************
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
-            Type t = typeof(IEnumerable<>);
+            Type t = typeof(IEnumerable);
             return t.IsAssignableFrom(sourceType);
         }
 
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
-            // The value must be an EnumerableDataProvider; any other type fails the cast.
-            return ((EnumerableDataProvider)value).Enumerable;
+            // The enumerable is wrapped, as ConvertTo does.
+            return ConvertTo(context, culture, value, typeof(IDataProvider));
         }
 
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)

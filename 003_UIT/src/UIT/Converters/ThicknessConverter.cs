@@ -146,9 +146,9 @@ namespace UIT.Converters
 
         static internal Thickness FromString(string s, CultureInfo cultureInfo)
         {
-            // Consecutive delimiters produce empty pieces. For example, "1, 2" splits into "1", ""
-            // and "2", and each piece is still passed to UnitConverter.
-            string[] split = s.Split(new char[] { GetSeparator(cultureInfo), ' ' });
+            // Consecutive delimiters produce no empty pieces. For example, "1, 2" splits into "1"
+            // and "2".
+            string[] split = s.Split(new char[] { GetSeparator(cultureInfo), ' ' }, StringSplitOptions.RemoveEmptyEntries);
             Unit[] res = new Unit[4];
             int i = 0;
             for (; i < split.Length; i++)

@@ -130,7 +130,8 @@ namespace UIT.Markup {
                 if (e.PropertyName == targetProperty.Name && !settingTarget) {
                     // GetValue(0, 1) walks every fragment except the last to reach the object that
                     // owns the final member. For the path A.B, it returns the value of A, and B is
-                    // then set on that object.
+                    // then set on that object. The path is parsed here when no value was read yet.
+                    if (fragments == null) BuildExpression(binding.Path);
                     fragments[fragments.Count - 1].SetValue(GetValue(0, 1), targetProperty.GetValue(target, null));
                 }
             }
@@ -145,9 +146,13 @@ namespace UIT.Markup {
             }
 
             void binding_PropertyChanged(object sender, PropertyChangedEventArgs e) {
-                // A new Path is pushed to the target right away, but fragments are not rebuilt, so
-                // the old parsed path is still used.
-                if (e.PropertyName == "Path") targetProperty.SetValue(target, Convert(GetValue(null)), null);
+                // A new Path is pushed to the target right away; the old path's fragments stop
+                // notifying, and the new path is parsed.
+                if (e.PropertyName == "Path") {
+                    if (fragments != null) foreach (BindingFragment fragment in fragments) if (fragment != initialFragment) fragment.Dispose();
+                    fragments = null;
+                    targetProperty.SetValue(target, Convert(GetValue(null)), null);
+                }
             }
 
             public object GetValue(BindingFragment sourceFragment = null) {
@@ -160,7 +165,8 @@ namespace UIT.Markup {
 
             private object GetValue(Int32 skip, Int32 stop) {
                 if (fragments == null) BuildExpression(binding.Path);
-                object current = target;
+                // A set Source takes the place of the target and its data context.
+                object current = binding.Source ?? target;
 
                 //will always have fragments.
                 for (Int32 i = skip; i < fragments.Count - stop; i++) current = fragments[i].GetValue(current);
@@ -175,8 +181,8 @@ namespace UIT.Markup {
             private void BuildExpression(string path) {
                 fragments = new List<BindingFragment>();
                 // The initial fragment is added first, so the path segments are resolved relative
-                // to the data context.
-                if (initialFragment != null) fragments.Add(initialFragment);
+                // to the data context; a set Source needs none.
+                if (initialFragment != null && binding.Source == null) fragments.Add(initialFragment);
 
                 if (!String.IsNullOrEmpty(path)) {
                     // Each dot-separated segment becomes one fragment. For "A.B.C", three
@@ -217,13 +223,17 @@ namespace UIT.Markup {
             #region IDisposable Members
 
             /// <summary>
-            /// Each fragment is given the object it was read from, so it can unregister from that
-            /// same object; the chain is walked in order to rebuild those objects.
+            /// The binding and the target let go of this evaluator. Each fragment is given the object
+            /// it was read from, so it can unregister from that same object; the chain is walked in
+            /// order to rebuild those objects.
             /// </summary>
             public void Dispose() {
+                binding.PropertyChanged -= binding_PropertyChanged;
+                INotifyPropertyChanged notifyingTarget = target as INotifyPropertyChanged;
+                if (notifyingTarget != null) notifyingTarget.PropertyChanged -= target_PropertyChanged;
                 if (fragments == null) return;
 
-                Object previous = target;
+                Object previous = binding.Source ?? target;
                 Object current;
 
                 //Need to deregister all fragments

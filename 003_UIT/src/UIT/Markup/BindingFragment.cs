@@ -57,6 +57,8 @@ namespace UIT.Markup
                     INotifyPropertyChanged npc = target as INotifyPropertyChanged;
                     if(npc != null)
                     {
+                        // A target already subscribed by an earlier getter is subscribed once.
+                        npc.PropertyChanged -= notifyTarget_PropertyChanged;
                         npc.PropertyChanged += notifyTarget_PropertyChanged;
                     }
                 }
@@ -89,8 +91,11 @@ namespace UIT.Markup
                 if(ex.InnerException is RuntimeBinderException) throw ex.InnerException;
                 Console.WriteLine(ex);
             }
-            // Not reached when a binder error is rethrown, so the flag stays set.
-            doNotNotifyChange = false;
+            finally
+            {
+                // Also reset when a binder error is rethrown.
+                doNotNotifyChange = false;
+            }
         }
 
         private void notifyTarget_PropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -50,7 +50,8 @@ namespace UIT.Utils
 
         /// <summary>
         /// Returns true with the value unchanged when it already fits the property type; otherwise
-        /// the first converter that can convert to that type wins.
+        /// the first converter that can convert from the value's type wins. A null value is not
+        /// converted.
         /// </summary>
         public static bool TryConvert(this object value, PropertyInfo targetProperty, out object convertedValue)
         {
@@ -62,9 +63,9 @@ namespace UIT.Utils
 
             foreach(var converter in value.GetTypeConverters(targetProperty))
             {
-                if(converter != null && converter.CanConvertTo(targetProperty.PropertyType))
+                if(converter != null && value != null && converter.CanConvertFrom(value.GetType()))
                 {
-                    convertedValue = converter.ConvertTo(value, targetProperty.PropertyType);
+                    convertedValue = converter.ConvertFrom(value);
                     return true;
                 }
             }
@@ -86,9 +87,9 @@ namespace UIT.Utils
 
             foreach(var converter in value.GetTypeConverters(targetProperty))
             {
-                if(converter != null && converter.CanConvertTo(targetProperty.ParameterType))
+                if(converter != null && value != null && converter.CanConvertFrom(value.GetType()))
                 {
-                    convertedValue = converter.ConvertTo(value, targetProperty.ParameterType);
+                    convertedValue = converter.ConvertFrom(value);
                     return true;
                 }
             }

@@ -43,13 +43,13 @@ namespace UIT.Controls.Containers
         }
 
         /// <summary>
-        /// Keeps the last match, so a finder reused for a search that finds nothing returns the
-        /// earlier result.
+        /// The match of the last search, or null when it found nothing.
         /// </summary>
         public IControl Control { get; private set; }
 
         public IControl Find(string Name, IControl controlToSearchFrom)
         {
+            Control = null;
             root = controlToSearchFrom;
             id = Name;
             Visit(root);

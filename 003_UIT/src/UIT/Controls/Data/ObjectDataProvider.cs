@@ -289,6 +289,7 @@ namespace UIT.Controls.Data {
             Delegate delete;
 
             ObjectDataProvider dataProvider;
+            bool cancelled;
 
             /// <summary>
             /// Identifies a configuration by type name, constructor parameter names in order and
@@ -395,7 +396,7 @@ namespace UIT.Controls.Data {
             private static MethodInfo FindMethod(Type type, string methodName, IEnumerable<string> parameterNames)
             {
                 // Only public instance methods are searched, so static methods are never found.
-                // Among overloads, the first one in reflection order that fits is taken.
+                // Among overloads, the fitting one with the most parameters is taken.
                 return FindMethod(type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
                     .Where(m => m.Name == methodName), parameterNames) as MethodInfo;
             }
@@ -405,13 +406,13 @@ namespace UIT.Controls.Data {
             /// </summary>
             private static MethodBase FindMethod(IEnumerable<MethodBase> methods, IEnumerable<string> parameterNames)
             {
-                foreach (MethodBase method in methods)
+                foreach (MethodBase method in methods.OrderByDescending(m => m.GetParameters().Length))
                 {
                     var parameters = method.GetParameters();
 
                     // A method fits when each of its parameter names appears among the provided
                     // names. Extra provided names are ignored, and a method without parameters
-                    // always fits.
+                    // always fits, so longer signatures are tried first.
                     if (!parameters.Select(p => p.Name).Except(parameterNames).Any())
                         return method;
                 }
@@ -435,9 +436,10 @@ namespace UIT.Controls.Data {
             /// </summary>
             private CompiledObjectProvider(ObjectDataProvider dataProvider, CacheValue cache)
             {
-                // The instance may be null when ObjectCreating cancels; ObjectCreated is still
-                // raised, with a null Instance.
+                // The instance is null when ObjectCreating cancels; ObjectCreated is still raised,
+                // with a null Instance, and no operation runs.
                 object instance = dataProvider.GetTypeInstance(cache.Constructor);
+                cancelled = instance == null;
 
                 if (dataProvider.ObjectCreated != null)
                     dataProvider.ObjectCreated(dataProvider, new InstanceEventArgs { Instance = instance });
@@ -445,10 +447,13 @@ namespace UIT.Controls.Data {
 
                 // Delegates are bound to this one instance, so all operations of this provider act
                 // on the same object; an operation that names no method gets no delegate.
-                select = cache.SelectMethod?.ToDelegate(instance);
-                insert = cache.InsertMethod?.ToDelegate(instance);
-                update = cache.UpdateMethod?.ToDelegate(instance);
-                delete = cache.DeleteMethod?.ToDelegate(instance);
+                if (!cancelled)
+                {
+                    select = cache.SelectMethod?.ToDelegate(instance);
+                    insert = cache.InsertMethod?.ToDelegate(instance);
+                    update = cache.UpdateMethod?.ToDelegate(instance);
+                    delete = cache.DeleteMethod?.ToDelegate(instance);
+                }
 
                 this.dataProvider = dataProvider;
             }
@@ -470,6 +475,7 @@ namespace UIT.Controls.Data {
 
             private T Invoke<T>(Delegate select, ParameterCollection parameterCollection)
             {
+                if (cancelled) return default(T);
                 try
                 {
                     // DynamicInvoke wraps exceptions thrown by the target in
@@ -486,6 +492,7 @@ namespace UIT.Controls.Data {
 
             private void Invoke(Delegate select, ParameterCollection parameterCollection)
             {
+                if (cancelled) return;
                 try
                 {
                     select.DynamicInvoke(BuildParameters(parameterCollection, select.Method));
@@ -508,12 +515,10 @@ namespace UIT.Controls.Data {
 
                 for (int i = 0; i < parametersInfo.Length; i++)
                 {
-                    // A collection entry matches when its name equals the parameter name or its
-                    // index equals the parameter position, and the first match in the collection
-                    // wins. For a method (id, name) with entries [name, id], both parameters
-                    // therefore get the first entry, "name", because index 0 matches id's position
-                    // before the name match is reached.
-                    parameterValues[parametersInfo[i].Position] = parameterCollection.Where((param, index) => param.Name == parametersInfo[i].Name || index == parametersInfo[i].Position).FirstOrDefault().Value;
+                    // A collection entry matches by its name, or else by its index equal to the
+                    // parameter position. For a method (id, name) with entries [name, id], each
+                    // parameter gets the entry of its own name.
+                    parameterValues[parametersInfo[i].Position] = (parameterCollection.Where(param => param.Name == parametersInfo[i].Name).FirstOrDefault() ?? parameterCollection.Where((param, index) => index == parametersInfo[i].Position).FirstOrDefault()).Value;
                     object convertedValue;
 
                     // Each value is converted to the declared parameter type; a value that cannot

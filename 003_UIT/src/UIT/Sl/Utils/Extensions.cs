@@ -76,6 +76,7 @@ namespace UIT.Sl.Utils
          XmlWriter writer = XmlWriter.Create(stream, new XmlWriterSettings() { OmitXmlDeclaration = true });
          
          bool started = false;
+         bool empty = false;
          // A successful move to an attribute already positions the reader, so Read must be skipped
          // on that pass.
          while (started || reader.Read())
@@ -87,10 +88,11 @@ namespace UIT.Sl.Utils
                   string value = reader.Value;
                   // Only an attribute whose local name is xmlns matches. A prefixed declaration
                   // such as xmlns:local has local name "local".
-                  if (reader.LocalName == "xmlns" && value.StartsWith("clr-namespace:") && !value.Contains(",assembly="))
+                  if (reader.LocalName == "xmlns" && value.StartsWith("clr-namespace:") && !value.Contains(";assembly="))
                      value += ";assembly=" + assemblyName;
                   writer.WriteAttributeString(reader.LocalName, reader.NamespaceURI, value);
                   started = reader.MoveToNextAttribute();
+                  if (!started && empty) writer.WriteEndElement();
                   break;
                case XmlNodeType.CDATA:
                   writer.WriteCData(reader.Value);
@@ -108,7 +110,10 @@ namespace UIT.Sl.Utils
                   break;
                case XmlNodeType.Element:
                   writer.WriteStartElement(reader.LocalName, reader.NamespaceURI);
+                  // An empty element has no end element node: it is closed after its attributes.
+                  empty = reader.IsEmptyElement;
                   started = reader.MoveToFirstAttribute();
+                  if (!started && empty) writer.WriteEndElement();
                   break;
                case XmlNodeType.EndElement:
                   writer.WriteEndElement();
@@ -138,7 +143,8 @@ namespace UIT.Sl.Utils
                   break;
             }
          }
-         // Rewinds so the caller reads from the start.
+         // Writes out what the writer holds, and rewinds so the caller reads from the start.
+         writer.Flush();
          stream.Position = 0;
          return stream;
       }

@@ -43,8 +43,9 @@ namespace UIT.Sl.Xaml
 
                 foreach (PropertyInfo pi in type.GetProperties())
                 {
-                    // Only public properties that can be written and lack XmlIgnore are read back.
-                    if (!pi.CanWrite) continue;
+                    // Only public properties that can be read and written, take no index and lack
+                    // XmlIgnore are read back.
+                    if (!pi.CanWrite || !pi.CanRead || pi.GetIndexParameters().Length > 0) continue;
                     if (pi.GetCustomAttributes(typeof(System.Xml.Serialization.XmlIgnoreAttribute), true).Length > 0) continue;
 
                     // For binding containers, a bound property is read as the binding's ToString
