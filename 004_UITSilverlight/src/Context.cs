@@ -36,8 +36,7 @@ namespace UIT.Silverlight
 
 			/// <summary>
 			/// Roles are requested once per security context by raising RolesNeeded with an empty
-			/// list for handlers to fill. With no handler the list stays null and reading it
-			/// throws.
+			/// list for handlers to fill. With no handler there are no roles.
 			/// </summary>
 			public string[] Roles {
 				get { 
@@ -45,7 +44,7 @@ namespace UIT.Silverlight
 						roles = new System.Collections.Generic.List<string>();
 						context.RolesNeeded(roles);
 					}
-					return roles.ToArray(); 
+					return roles == null ? new string[0] : roles.ToArray(); 
 				}
 			}
 		}

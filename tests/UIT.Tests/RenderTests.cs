@@ -49,6 +49,22 @@ namespace UIT.Tests
         }
 
         [Fact]
+        public void WrapPanelFollowsRemovalsReplacementsAndClearing()
+        {
+            var wrap = new WrapPanel();
+            var first = new TextBlock { Text = "a" };
+            wrap.Children.Add(first);
+            wrap.Children.Add(new TextBlock { Text = "b" });
+            var element = (SW.WrapPanel)Render(wrap);
+            wrap.Children.Remove(first);
+            Assert.Equal(new[] { "b" }, element.Children.Cast<SW.TextBlock>().Select(t => t.Text));
+            wrap.Children[0] = new TextBlock { Text = "c" };
+            Assert.Equal(new[] { "c" }, element.Children.Cast<SW.TextBlock>().Select(t => t.Text));
+            ((System.Collections.IList)wrap.Children).Clear();
+            Assert.Empty(element.Children);
+        }
+
+        [Fact]
         public void GridGetsRowsColumnsAndPlacedCells()
         {
             var grid = new Grid();
@@ -155,6 +171,12 @@ namespace UIT.Tests
             panel.Children.Remove(textBox);
             Assert.DoesNotContain(slTextBox, element.Children);
             Assert.Equal(3, element.Children.Count);
+
+            var hosted = new SW.TextBlock();
+            var host = new WpfControlHost { Child = hosted };
+            panel.Children.Add(host);
+            panel.Children.Remove(host);
+            Assert.DoesNotContain(hosted, element.Children);
         }
 
         [Fact]
@@ -168,6 +190,8 @@ namespace UIT.Tests
             Assert.Equal(new[] { "a", "b" }, element.Items.Cast<SW.TextBlock>().Select(t => t.Text));
             items.DataSource = new EnumerableDataProvider(new[] { new Source { Name = "c" } });
             Assert.Equal(new[] { "c" }, element.Items.Cast<SW.TextBlock>().Select(t => t.Text));
+            items.DataSource = null;
+            Assert.Empty(element.Items);
         }
 
         [Fact]

@@ -71,6 +71,9 @@ namespace UIT.Tests
             Assert.False(context.IsAllowed("/Docs/Secret", "Edit"));
             Assert.False(context.IsAllowed("/Docs/Letter", "Print"));
             Assert.False(context.IsAllowed("/Other", "Edit"));
+            NAcl.AclManager.Allow("/Open", "Read", null);
+            Assert.True(new UIT.Silverlight.Context().IsAllowed("/Open", "Read"));
+            Assert.False(new UIT.Silverlight.Context().IsAllowed("/Docs/Letter", "Edit"));
         }
 
         [Fact]
@@ -137,6 +140,7 @@ namespace UIT.Tests
             Assert.Equal(new Style.Unit(double.NegativeInfinity), converter.ConvertBack(SW.GridLength.Auto, typeof(Style.Unit), null, CultureInfo.InvariantCulture));
             Assert.Equal(new Style.Unit(2, Style.UnitType.Percent), converter.ConvertBack(new SW.GridLength(2, SW.GridUnitType.Star), typeof(Style.Unit), null, CultureInfo.InvariantCulture));
             Assert.Equal(12.0, converter.Convert(new Style.Unit(12), typeof(double), null, CultureInfo.InvariantCulture));
+            Assert.Equal(double.NaN, converter.Convert(Style.Unit.Empty, typeof(double), null, CultureInfo.InvariantCulture));
             Assert.Throws<NotSupportedException>(() => converter.Convert(new Style.Unit(5, Style.UnitType.Percent), typeof(double), null, CultureInfo.InvariantCulture));
         }
 

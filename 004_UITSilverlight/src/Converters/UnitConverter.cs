@@ -14,7 +14,8 @@ namespace UIT.Silverlight.Converters
 		{
 			Style.Unit unitValue = (UIT.Style.Unit)value;
 			
-			// An empty unit for a grid length means one star, so it takes the remaining space.
+			// An empty unit for a grid length means one star, so it takes the remaining space; for a
+			// double it is NaN, an unset size.
 			if(targetType == typeof(Windows.GridLength)) {
 				if(!unitValue.IsEmpty) return Convert(unitValue);
 				else return new System.Windows.GridLength(1, System.Windows.GridUnitType.Star);
@@ -26,7 +27,7 @@ namespace UIT.Silverlight.Converters
 						return Convert(unitValue).Value;
 					throw new NotSupportedException();
 				}
-			else return new System.Windows.GridLength(1, System.Windows.GridUnitType.Star);
+			else return double.NaN;
 			}
 			throw new NotSupportedException();
 		}

@@ -32,7 +32,8 @@ namespace UIT.Silverlight.Renderers
 				
 				throw new NotSupportedException ();
 			}
-			// When DataSource changes, the shown items are replaced by the new ones.
+			// When DataSource changes, the shown items are replaced by the new ones, or by none when it
+			// is null.
 			control.PropertyChanged += delegate(object sender, System.ComponentModel.PropertyChangedEventArgs e) {
 				if(e.PropertyName == "DataSource") {
 					if(container != null)
@@ -41,7 +42,7 @@ namespace UIT.Silverlight.Renderers
 					elements.Clear ();
 					if(control is SelectableItemsControl)
 						((System.Collections.IList)((SelectableItemsControl)control).Wrappers).Clear ();
-					foreach(var item in (sender as UIT.Controls.Data.IDataConsumer).DataSource) {
+					foreach(var item in (System.Collections.IEnumerable)(sender as UIT.Controls.Data.IDataConsumer).DataSource ?? new object[0]) {
 						AddItem (control, item);
 					}
 				}

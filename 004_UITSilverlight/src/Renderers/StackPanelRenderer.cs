@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
@@ -9,6 +10,11 @@ namespace UIT.Silverlight.Renderers
 {
     public class StackPanelRenderer : SlRenderer<StackPanel, System.Windows.Controls.StackPanel>
     {
+        /// <summary>
+        /// The element rendered for each child control, whatever that element's DataContext.
+        /// </summary>
+        private readonly Dictionary<IControl, UIElement> elements = new Dictionary<IControl, UIElement>();
+
         public override void Render(StackPanel control)
         {
             Result = new System.Windows.Controls.StackPanel();
@@ -23,7 +29,7 @@ namespace UIT.Silverlight.Renderers
             {
                 var c = Manager.Render(child);
                 if (c != null)
-                    Result.Children.Add(c);
+                    Result.Children.Add(elements[child] = c);
             }
         }
 
@@ -32,29 +38,34 @@ namespace UIT.Silverlight.Renderers
             switch (e.Action)
             {
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Add:
+                    // New elements go where their controls stand among the children that have one.
+                    int index = ((IEnumerable<IControl>)sender).Take(e.NewStartingIndex).Count(elements.ContainsKey);
                     foreach (IControl control in e.NewItems)
                     {
                         var c = Manager.Render(control);
                         if (c != null)
-                            Result.Children.Add(c);
+                            Result.Children.Insert(index++, elements[control] = c);
                     }
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
-                    // Removal matches elements by data context, so only elements whose DataContext
-                    // is one of the removed controls are taken out.
-                    var elems = Result.Children.Cast<FrameworkElement>().Where((fe) => e.OldItems.Contains(fe.DataContext)).ToList();
-                    foreach (var element in elems)
+                    // Removal takes out the element rendered for each removed control.
+                    foreach (IControl control in e.OldItems)
                     {
-                        Result.Children.Remove(element);
+                        UIElement element;
+                        if (elements.TryGetValue(control, out element) && elements.Remove(control))
+                            Result.Children.Remove(element);
                     }
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
-                    // Replacements are ignored, so the panel keeps showing the old element.
+                    // A replacement is a removal followed by an addition at the same place.
+                    Children_CollectionChanged(sender, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, e.OldItems, e.OldStartingIndex));
+                    Children_CollectionChanged(sender, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, e.NewItems, e.NewStartingIndex));
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Reset:
                     // Reset only empties the panel and renders nothing from the source collection
                     // again.
                     Result.Children.Clear();
+                    elements.Clear();
                     break;
                 default:
                     break;

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using UIT.Controls;
@@ -10,6 +12,11 @@ namespace UIT.Silverlight.Renderers
 {
     public class WrapPanelRenderer : SlRenderer<WrapPanel, System.Windows.Controls.WrapPanel>
     {
+        /// <summary>
+        /// The element rendered for each child control.
+        /// </summary>
+        private readonly Dictionary<IControl, UIElement> elements = new Dictionary<IControl, UIElement>();
+
         public override void Render(WrapPanel control)
         {
             Result = new System.Windows.Controls.WrapPanel();
@@ -24,34 +31,47 @@ namespace UIT.Silverlight.Renderers
             {
                 var c = Manager.Render(child);
                 if (c != null)
-                    Result.Children.Add(c);
+                    Result.Children.Add(elements[child] = c);
             }
         }
 
         /// <summary>
-        /// Only additions are kept in step with the source collection; every other change throws
-        /// NotSupportedException.
+        /// Additions, removals, replacements and clearing are kept in step with the source
+        /// collection; a move throws NotSupportedException.
         /// </summary>
         private void Children_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             switch (e.Action)
             {
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Add:
-                    // Each new item is rendered and appended at the end of the panel, whatever its
-                    // index in the source collection.
+                    // Each new item is rendered and put where it stands among the children that have
+                    // an element.
+                    int index = ((IEnumerable<IControl>)sender).Take(e.NewStartingIndex).Count(elements.ContainsKey);
                     foreach (IControl control in e.NewItems)
                     {
                         var c = Manager.Render(control);
                         if (c != null)
-                            Result.Children.Add(c);
+                            Result.Children.Insert(index++, elements[control] = c);
                     }
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
-                    throw new NotSupportedException();
+                    // The element rendered for each removed control is taken out.
+                    foreach (IControl control in e.OldItems)
+                    {
+                        UIElement element;
+                        if (elements.TryGetValue(control, out element) && elements.Remove(control))
+                            Result.Children.Remove(element);
+                    }
+                    break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
-                    throw new NotSupportedException();
+                    // A replacement is a removal followed by an addition at the same place.
+                    Children_CollectionChanged(sender, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, e.OldItems, e.OldStartingIndex));
+                    Children_CollectionChanged(sender, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, e.NewItems, e.NewStartingIndex));
+                    break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Reset:
-                    throw new NotSupportedException();
+                    Result.Children.Clear();
+                    elements.Clear();
+                    break;
                 default:
                     throw new NotSupportedException();
             }
