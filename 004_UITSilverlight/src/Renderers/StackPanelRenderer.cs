@@ -52,7 +52,7 @@ namespace UIT.Silverlight.Renderers
                     foreach (IControl control in e.OldItems)
                     {
                         UIElement element;
-                        if (elements.TryGetValue(control, out element) && elements.Remove(control))
+                        if (elements.Remove(control, out element))
                             Result.Children.Remove(element);
                     }
                     break;
