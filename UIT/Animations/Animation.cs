@@ -12,7 +12,7 @@ namespace UIT.Animations
 		/// <summary>
 		/// None of these events are raised in this class.
 		/// </summary>
-		public event EventHandler Stating;
+		public event EventHandler Starting;
 		
 		public event EventHandler Started;
 		
@@ -29,7 +29,7 @@ namespace UIT.Animations
 		/// </summary>
 		public void Dispose()
 		{
-			Stating = null;
+			Starting = null;
 			Started = null;
 			Finished = null;
 		}

@@ -19,7 +19,7 @@ namespace UIT.Animations {
         /// <summary>
         /// Event thats occurs when about to start this animation.
         /// </summary>
-        event EventHandler Stating;
+        event EventHandler Starting;
         /// <summary>
         /// Event raised when this animation has started.
         /// </summary>

@@ -77,15 +77,15 @@ namespace UIT.Utils
         /// <summary>
         /// Parameter twin of the property overload above; the same first-match rule applies.
         /// </summary>
-        public static bool TryConvert(this object value, ParameterInfo targetProperty, out object convertedValue)
+        public static bool TryConvert(this object value, ParameterInfo targetParameter, out object convertedValue)
         {
-            if (!value.NeedConversion(targetProperty.ParameterType))
+            if (!value.NeedConversion(targetParameter.ParameterType))
             {
                 convertedValue = value;
                 return true;
             }
 
-            foreach(var converter in value.GetTypeConverters(targetProperty))
+            foreach(var converter in value.GetTypeConverters(targetParameter))
             {
                 if(converter != null && value != null && converter.CanConvertFrom(value.GetType()))
                 {
@@ -146,10 +146,8 @@ namespace UIT.Utils
             }
 
             // creates a binded delegate if target is supplied
-            Delegate result = (target == null) ? Delegate.CreateDelegate(delegateType, mi)
-                                               : Delegate.CreateDelegate(delegateType, target, mi);
-
-            return result;
+            return (target == null) ? Delegate.CreateDelegate(delegateType, mi)
+                                    : Delegate.CreateDelegate(delegateType, target, mi);
         }
     }
 }

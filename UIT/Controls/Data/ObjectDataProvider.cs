@@ -473,14 +473,14 @@ namespace UIT.Controls.Data {
             }
 
 
-            private T Invoke<T>(Delegate select, ParameterCollection parameterCollection)
+            private T Invoke<T>(Delegate operation, ParameterCollection parameterCollection)
             {
                 if (cancelled) return default(T);
                 try
                 {
                     // DynamicInvoke wraps exceptions thrown by the target in
                     // TargetInvocationException; RaiseError wraps that once more.
-                    return (T)select.DynamicInvoke(BuildParameters(parameterCollection, select.Method));
+                    return (T)operation.DynamicInvoke(BuildParameters(parameterCollection, operation.Method));
                 }
                 catch (Exception ex)
                 {
@@ -490,12 +490,12 @@ namespace UIT.Controls.Data {
                 }
             }
 
-            private void Invoke(Delegate select, ParameterCollection parameterCollection)
+            private void Invoke(Delegate operation, ParameterCollection parameterCollection)
             {
                 if (cancelled) return;
                 try
                 {
-                    select.DynamicInvoke(BuildParameters(parameterCollection, select.Method));
+                    operation.DynamicInvoke(BuildParameters(parameterCollection, operation.Method));
                 }
                 catch (Exception ex)
                 {

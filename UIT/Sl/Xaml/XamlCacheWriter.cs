@@ -25,11 +25,11 @@ namespace UIT.Sl.Xaml
             // added once.
             lock (accessors)
             {
-                IEnumerable<CacheAccessor> pitInfo;
-                if (accessors.TryGetValue(type, out pitInfo)) return pitInfo;
+                IEnumerable<CacheAccessor> cachedAccessors;
+                if (accessors.TryGetValue(type, out cachedAccessors)) return cachedAccessors;
 
                 #region Generate Property Accessors
-                IList<CacheAccessor> pInfo = new List<CacheAccessor>();
+                IList<CacheAccessor> typeAccessors = new List<CacheAccessor>();
 
                 ParameterExpression obj = Expression.Parameter(type);
                 bool isBindingContainer = typeof(IBindingContainer).IsAssignableFrom(type);
@@ -53,7 +53,7 @@ namespace UIT.Sl.Xaml
                     if (isBindingContainer)
                     {
                         LabelTarget returnTarget = Expression.Label(typeof(object));
-                        pInfo.Add(new CacheAccessor(pi.Name,
+                        typeAccessors.Add(new CacheAccessor(pi.Name,
                             Expression.Lambda(typeof(Func<,>).MakeGenericType(type, typeof(object)),
                                 Expression.Block(new[] { binding }, 
                                     Expression.Assign(binding, Expression.Call(obj, "GetBinding", null, Expression.Constant(pi.Name))),
@@ -69,13 +69,13 @@ namespace UIT.Sl.Xaml
                         );
                     }
                     else
-                        pInfo.Add(new CacheAccessor(pi.Name, Expression.Lambda(Expression.Property(obj, pi), obj).Compile(), contentProperty != null && pi.Name == contentProperty.Name));
+                        typeAccessors.Add(new CacheAccessor(pi.Name, Expression.Lambda(Expression.Property(obj, pi), obj).Compile(), contentProperty != null && pi.Name == contentProperty.Name));
                 }
 
-                accessors.Add(type, pInfo);
+                accessors.Add(type, typeAccessors);
                 #endregion
 
-                return pInfo;
+                return typeAccessors;
             }
         }
 
@@ -118,10 +118,10 @@ namespace UIT.Sl.Xaml
             return result;
         }
 
-        public static bool WriteAsAttribute(object result)
+        public static bool WriteAsAttribute(object value)
         {
             TypeConverter converter = null;
-            Type type = result.GetType();
+            Type type = value.GetType();
             // Only a TypeConverterAttribute on the type can make an object text.
             object[] typeConverterAttribute = type.GetCustomAttributes(typeof(System.ComponentModel.TypeConverterAttribute), true);
             if (typeConverterAttribute != null && typeConverterAttribute.Length > 0)
@@ -129,7 +129,7 @@ namespace UIT.Sl.Xaml
 
             // Primitives, enums, strings and types whose converter can produce text are written
             // inline as attributes.
-            return result.GetType().IsPrimitive || result.GetType().IsEnum || result is string || (converter != null && converter.CanConvertTo(typeof(string)));
+            return value.GetType().IsPrimitive || value.GetType().IsEnum || value is string || (converter != null && converter.CanConvertTo(typeof(string)));
         }
         #endregion
     }
