@@ -20,12 +20,6 @@ namespace UIT {
         where TRealChild : TChild, IContainable<TRealParent>, IDisposable {
 
         /// <summary>
-        /// Backing delegate for CollectionChanged; the custom add and remove accessors below are
-        /// the only writers.
-        /// </summary>
-        private NotifyCollectionChangedEventHandler _collectionChanged;
-
-        /// <summary>
         /// Underlying inner collection.
         /// </summary>
         private IDisposableObservableCollection<TRealParent, TRealChild> innerList;
@@ -44,8 +38,8 @@ namespace UIT {
         /// untouched, so their items are still TRealChild instances.
         /// </summary>
         private void innerList_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
-            if (_collectionChanged != null)
-                _collectionChanged(this, e);
+            if (CollectionChanged != null)
+                CollectionChanged(this, e);
         }
 
         #region ICollection<TChild> Members
@@ -138,35 +132,7 @@ namespace UIT {
         /// <summary>
         /// <see cref="System.Collections.Specialized.INotifyCollectionChanged.CollectionChanged"/>
         /// </summary>
-        public event NotifyCollectionChangedEventHandler CollectionChanged {
-            // This is a lock-free add. The new list is built from a snapshot and published only if
-            // the field still holds that snapshot; otherwise the loop retries with the current
-            // value, so concurrent subscriptions are not lost.
-            add {
-                NotifyCollectionChangedEventHandler handler2;
-                NotifyCollectionChangedEventHandler handler = this._collectionChanged;
-                do {
-                    handler2 = handler;
-                    NotifyCollectionChangedEventHandler value2 = (NotifyCollectionChangedEventHandler)System.Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<NotifyCollectionChangedEventHandler>(ref this._collectionChanged, value2, handler2);
-                }
-                while ((object)handler != (object)handler2);
-            }
-
-            // Same loop for remove. Removing a handler that was never added leaves the list
-            // unchanged.
-            remove {
-                NotifyCollectionChangedEventHandler handler2;
-                NotifyCollectionChangedEventHandler handler = this._collectionChanged;
-                do {
-                    handler2 = handler;
-                    NotifyCollectionChangedEventHandler value2 = (NotifyCollectionChangedEventHandler)System.Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<NotifyCollectionChangedEventHandler>(ref this._collectionChanged, value2, handler2);
-                }
-                while ((object)handler != (object)handler2);
-            }
-
-        }
+        public event NotifyCollectionChangedEventHandler CollectionChanged;
         #endregion
 
         #region IDisposable Members
