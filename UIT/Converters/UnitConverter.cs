@@ -12,10 +12,10 @@ namespace UIT.Converters {
         /// Checks whether or not this type converter can convert an object of the given type to the
         /// type of this converter, using the specified context.
         /// </summary>
-        /// <paramname="context">
+        /// <param name="context">
         /// An ITypeDescriptorContext that provides a format context.
         /// </param>
-        /// <paramname="sourceType">
+        /// <param name="sourceType">
         /// A Type that represents the type you want to convert from.
         /// </param>
         /// <returns>
@@ -29,8 +29,8 @@ namespace UIT.Converters {
         /// Gets a value indicating whether this converter can
         /// convert an object in the given source type to the Unit type using the context.
         /// </summary>
-        /// <paramname="context">The type descriptor context.</param>
-        /// <paramname="destinationType">The type being queried for support.</param>
+        /// <param name="context">The type descriptor context.</param>
+        /// <param name="destinationType">The type being queried for support.</param>
         /// <returns>
         /// <c>true</c> if this object can perform the conversion; otherwise, <c>false</c>.
         /// </returns>
@@ -46,9 +46,9 @@ namespace UIT.Converters {
         /// <summary>
         /// Converts the given object to the Unit type, using the specified context and culture information.
         /// </summary>
-        /// <paramname="context">An ITypeDescriptorContext that provides a format context.</param>
-        /// <paramname="culture">The CultureInfo to use as the current culture.</param>
-        /// <paramname="value">The Object to convert.</param>
+        /// <param name="context">An ITypeDescriptorContext that provides a format context.</param>
+        /// <param name="culture">The CultureInfo to use as the current culture.</param>
+        /// <param name="value">The Object to convert.</param>
         /// <returns>The Unit that represents the converted value.</returns>
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) {
             // A null input yields null rather than Unit.Empty; only blank text yields Unit.Empty.
@@ -68,12 +68,12 @@ namespace UIT.Converters {
         /// <summary>
         /// Converts from the provided value to the type of this converter.
         /// </summary>
-        /// <paramname="context">An ITypeDescriptorContext that provides formatting context.</param>
-        /// <paramname="culture">
+        /// <param name="context">An ITypeDescriptorContext that provides formatting context.</param>
+        /// <param name="culture">
         /// A CultureInfo used as a formatting reference for culture-dependent values.
         /// </param>
-        /// <paramname="value">The Object to convert.</param>
-        /// <paramname="destinationType">
+        /// <param name="value">The Object to convert.</param>
+        /// <param name="destinationType">
         /// The Type to convert to.
         /// </param>
         /// <returns>
@@ -100,8 +100,8 @@ namespace UIT.Converters {
         /// <summary>
         /// Creates a new instance of the Unit class, using the specified text and culture information.
         /// </summary>
-        /// <paramname="text">A string consisting of a number immediately followed by a unit type.</param>
-        /// <paramname="culture">The CultureInfo for the text.</param>
+        /// <param name="text">A string consisting of a number immediately followed by a unit type.</param>
+        /// <param name="culture">The CultureInfo for the text.</param>
         /// <returns>A Unit built from the given text.</returns>
         public static Unit FromString(string text, CultureInfo culture) {
             // Surrounding whitespace is ignored, so "  " gives Unit.Empty instead of a parse
