@@ -196,9 +196,7 @@ namespace UIT
 
         public static T CreateInstance<T>(Uri uri)
         {
-            var retVal = GetEmptyInstance<T>(uri);
-            
-            return Load<T>(retVal, uri);
+            return Load<T>(GetEmptyInstance<T>(uri), uri);
         }
 
         public static T Load<T>(T instance, string path)

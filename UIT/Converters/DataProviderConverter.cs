@@ -18,8 +18,7 @@ namespace UIT.Converters
         #region Methods *************************************************************************************************************************************************************
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
-            Type t = typeof(IEnumerable);
-            return t.IsAssignableFrom(sourceType);
+            return typeof(IEnumerable).IsAssignableFrom(sourceType);
         }
 
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)

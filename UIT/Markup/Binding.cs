@@ -205,7 +205,6 @@ namespace UIT.Markup {
             /// </summary>
             void fragment_PropertyChanged(object sender, PropertyChangedEventArgs e) {
                 if (e.PropertyName == "Value") {
-                    BindingFragment fragment = (BindingFragment)sender;
                     // A target property that cannot be written (IParameter.Value) is read on demand.
                     if (!targetProperty.CanWrite) return;
                     // The target's own change notification is not written back to the source.

@@ -45,8 +45,7 @@ namespace UIT.Markup {
             
             // The lookup runs through the global Context, so it needs a current application.
             var finder = Context.Current.Application.ControlFinder;
-            var searchedControl = finder.Find(Name, currentControl);
-            return searchedControl;
+            return finder.Find(Name, currentControl);
         }
 
 

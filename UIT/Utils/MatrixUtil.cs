@@ -105,7 +105,7 @@ namespace UIT.Utils {
             }
             // The key puts the first type in the high nibble and the second in the low one.
             // Example: SCALING (2) with SCALING|TRANSLATION (3) gives 2<<4|3 = 35.
-            int num = (int)((int)type << 4 | (int)type2);
+            int num = (int)type << 4 | (int)type2;
             switch (num) {
                 case 34:
                 matrix1._m11 = matrix1._m11 * matrix2._m11;

@@ -60,8 +60,7 @@ namespace UIT.Controls.Data {
             set {
                 // Matching uses reference equality (==), so an equal but distinct object selects
                 // nothing; an item not in Wrappers clears the selection to null.
-                var wrapper = Wrappers.FirstOrDefault(v => v.Item == value);
-                SelectedWrapper = wrapper;
+                SelectedWrapper = Wrappers.FirstOrDefault(v => v.Item == value);
             }
         }
 
@@ -72,8 +71,7 @@ namespace UIT.Controls.Data {
             }
             set {
                 // A view not found in Wrappers clears the selection, the same as assigning null.
-                var wrapper = Wrappers.FirstOrDefault(v => v.View == value);
-                SelectedWrapper = wrapper;
+                SelectedWrapper = Wrappers.FirstOrDefault(v => v.View == value);
             }
         }
 

@@ -14,13 +14,12 @@ namespace UIT.Controls.Template {
         public string ContainerName { get; set; }
 
         /// <summary>
-        /// Template must be set, and the instance it creates must implement IDataContext, or this
-        /// throws.
+        /// Template must be set, or this throws.
         /// </summary>
         public IControl CreateInstance(object context)
         {
             IControl instance = Template.CreateInstance();
-            ((IDataContext)instance).DataContext = context;
+            instance.DataContext = context;
             return instance;
         }
 

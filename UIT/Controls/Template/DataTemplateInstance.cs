@@ -81,9 +81,9 @@ namespace UIT.Controls.Template
             {
                 // The instance is taken out of the old parent's Children before the field changes.
                 // Reassigning the same parent removes it and adds it again.
-                if (parent != null) ((IContainer<IContainer, IControl>)parent).Children.Remove(this);
+                if (parent != null) parent.Children.Remove(this);
                 parent = value;
-                if (parent != null) ((IContainer<IContainer, IControl>)parent).Children.Add(this);
+                if (parent != null) parent.Children.Add(this);
                 OnPropertyChanged("Parent");
             }
         }

@@ -27,9 +27,7 @@ namespace UIT.Controls.Template
             if(string.IsNullOrEmpty(template))
  				template = XamlXmlWriter.WriteObject(VisualTree);
             // Each call parses the markup again, so every instance is a separate tree.
-            var j = (IControl)XamlReader.Load(template);
-			
-            return j;
+            return (IControl)XamlReader.Load(template);
         }
 		#endregion
     }

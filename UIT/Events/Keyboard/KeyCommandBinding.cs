@@ -12,7 +12,7 @@ namespace UIT.Events.Keyboard
         {
             get
             {
-                return (KeyModifiers)((int)Key & -65536);
+                return (KeyModifiers)(Key & ~Keys.KeyCode);
             }
             set
             {

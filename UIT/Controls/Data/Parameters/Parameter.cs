@@ -27,9 +27,9 @@ namespace UIT.Controls.Data.Parameters
 			{
 				if (ValueBinding != null)
 				{
-					// Requires Parent to be set and to implement IContainable<IControl>, whose own
-					// parent is used as the binding's data context.
-					ValueBinding.EnsureInit((IDataContext)((IContainable<IControl>)Parent).Parent, typeof(IParameter).GetProperty("Value"));
+					// Requires Parent to be set; the provider's own parent is used as the binding's
+					// data context.
+					ValueBinding.EnsureInit(Parent.Parent, typeof(IParameter).GetProperty("Value"));
 					// The bound value overwrites the stored field, so it remains after the binding
 					// is removed.
 					value = ValueBinding.GetValue();
