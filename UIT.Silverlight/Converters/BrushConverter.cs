@@ -20,15 +20,15 @@ namespace UIT.Silverlight.Converters
 		
 		public object Convert (object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
-			var drawable = value as UIT.Style.Brush;
-			if(drawable == null) return defaultValue;
+			var brush = value as UIT.Style.Brush;
+			if(brush == null) return defaultValue;
 
 			// Solid brushes are tried first, then radial gradients; any other brush type throws.
-			var tmp = Convert (drawable as UIT.Style.SolidColorBrush);
-			if(tmp != null) return tmp;
+			var result = Convert (brush as UIT.Style.SolidColorBrush);
+			if(result != null) return result;
 			
-			tmp = Convert(drawable as UIT.Style.RadialGradientBrush);
-			if (tmp != null) return tmp;
+			result = Convert(brush as UIT.Style.RadialGradientBrush);
+			if (result != null) return result;
 			
 			throw new NotSupportedException();
 		}
@@ -41,7 +41,7 @@ namespace UIT.Silverlight.Converters
 			result.GradientOrigin = new System.Windows.Point(brush.GradientOrigin.X, brush.GradientOrigin.Y);
 			foreach (var stop in brush.GradientStops)
 			{
-				result.GradientStops.Add(new System.Windows.Media.GradientStop() { Color = ColorConverter.Convert(stop.Color), Offset = (double)stop.Offset });
+				result.GradientStops.Add(new System.Windows.Media.GradientStop() { Color = ColorConverter.Convert(stop.Color), Offset = stop.Offset });
 			}
 			return result;
 		}

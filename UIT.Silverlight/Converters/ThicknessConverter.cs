@@ -11,11 +11,10 @@ namespace UIT.Silverlight.Converters
 		
 		public object Convert (object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
-			var tmp = value as UIT.Style.Thickness?;
 			// A value that is not a thickness gives null.
-			if(tmp != null) {
-				UIT.Style.Thickness unitValue = (UIT.Style.Thickness)tmp;
-				return new System.Windows.Thickness(unitValue.Left.Value, unitValue.Top.Value, unitValue.Right.Value, unitValue.Bottom.Value);
+			if(value is UIT.Style.Thickness) {
+				UIT.Style.Thickness thickness = (UIT.Style.Thickness)value;
+				return new System.Windows.Thickness(thickness.Left.Value, thickness.Top.Value, thickness.Right.Value, thickness.Bottom.Value);
 			}
 			return null;
 		}

@@ -64,10 +64,10 @@ namespace UIT.Silverlight.Renderers
         {
             if (style == null)
                 return null;
-            var x = style.Setters.OfType<Setter>().FirstOrDefault(setter => setter.Property == dependencyProperty);
-            if (x == null)
+            var setter = style.Setters.OfType<Setter>().FirstOrDefault(s => s.Property == dependencyProperty);
+            if (setter == null)
                 return GetInStyle(style.BasedOn, dependencyProperty);
-            return x.Value;
+            return setter.Value;
         }
     }
 }

@@ -40,11 +40,11 @@ namespace UIT.Silverlight.Renderers
         /// Assemblies are searched in list order and the first match wins, so the application
         /// assembly comes before the others.
         /// </summary>
-        static Type RendererManager_TypeNeeded(string arg)
+        static Type RendererManager_TypeNeeded(string typeName)
         {
             foreach (var assembly in references)
             {
-                var t = assembly.GetType(arg);
+                var t = assembly.GetType(typeName);
                 if (t != null)
                     return t;
             }
@@ -94,13 +94,12 @@ namespace UIT.Silverlight.Renderers
         /// </summary>
         void Initialize(IRenderer renderer)
         {
-            (renderer as IRenderer)?.Initialize(Manager, null);
+            renderer?.Initialize(Manager, null);
         }
 
         public static System.Windows.UIElement Render(Uri uri)
         {
-            var p = RendererManager.CreateInstance<Page>(uri);
-            return Render(p);
+            return Render(RendererManager.CreateInstance<Page>(uri));
         }
 
         public static System.Windows.UIElement Render(Page p)
