@@ -30,9 +30,7 @@ namespace UIT.Silverlight
             {
                 // Without a set ApplicationType, the first exported type in the running
                 // application's assembly whose direct base is UIT.Application is used.
-                var x = GetType().Assembly;
-                var ts = x.GetExportedTypes();
-                ApplicationType = ts.FirstOrDefault(t => t.BaseType == typeof(UIT.Application));
+                ApplicationType = GetType().Assembly.GetExportedTypes().FirstOrDefault(t => t.BaseType == typeof(UIT.Application));
             }
             // When no such type is found, the start page is still rendered but no start or stop
             // hooks run.
@@ -41,11 +39,10 @@ namespace UIT.Silverlight
                 application = (UIT.Application)Activator.CreateInstance(ApplicationType);
                 application.OnStart();
             }
-            var startUri = StartupUri;
             // Initialization must come before rendering, since page creation from the address
             // depends on the type lookup.
             UIT.Silverlight.Renderers.SlRendererManager.EnsureInitialized();
-            RootVisual = Silverlight.Renderers.SlRendererManager.Render(startUri);
+            RootVisual = Silverlight.Renderers.SlRendererManager.Render(StartupUri);
         }
 
         public Uri StartupUri { get; set; }

@@ -75,8 +75,7 @@ namespace UIT.Silverlight
         /// </summary>
         public Uri ResolveUrl(Uri uri)
         {
-            if (uri.IsAbsoluteUri)
-            return uri; return uri;
+            return uri;
         }
 
         public UIT.Animations.IStoryBoardManager Storyboard

@@ -41,8 +41,8 @@ namespace UIT.Silverlight
 		private static UIElement RenderWpf(IControlRenderer renderer, IControl control)
 		{
 			renderer.Render(control);
-			if(renderer is ISlRenderer) {
-				ISlRenderer slRenderer = renderer as ISlRenderer;
+			var slRenderer = renderer as ISlRenderer;
+			if(slRenderer != null) {
 				// draw the rendered control
 				new DrawableControlRenderer(slRenderer.Result as FrameworkElement).Render(control);
 				new ControlControlRenderer(slRenderer.Result as System.Windows.Controls.Control).Render(control);

@@ -34,10 +34,10 @@ namespace UIT.Silverlight
 		}
 
 		/// <summary>
-		/// Reports a type outside the defined ControlType values.
+		/// Reports the Specific control type.
 		/// </summary>
 		public override UIT.Controls.ControlType Type {
-			get { return (ControlType)(-1); }
+			get { return ControlType.Specific; }
 		}
 	}
 }

@@ -29,9 +29,7 @@ namespace UIT.Silverlight.Renderers
 		{
 			var style = Result.Style;
 			if(style == null) return null;
-			var tmp = GetInStyle(style, dependencyProperty);
-			
-			return tmp;
+			return GetInStyle(style, dependencyProperty);
 		}
 		
 		/// <summary>

@@ -25,8 +25,7 @@ namespace UIT.Silverlight.Renderers
 				int cellIndex = 0;
 				foreach(var cell in row.Cells) {
 					if(Result.ColumnDefinitions.Count <= cellIndex) {
-						var coldef = new System.Windows.Controls.ColumnDefinition();
-						Result.ColumnDefinitions.Add(coldef);
+						Result.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 					}
 					// Each rendered cell must be a FrameworkElement, or the casts below throw.
 					var el = Manager.Render(cell.Child);

@@ -6,9 +6,9 @@ namespace UIT.Silverlight.Renderers
     public interface ISlRenderer : IControlRenderer
     {
         /// <summary>
-        /// Hides the base Result so that callers get a UIElement.
+        /// The rendered element.
         /// </summary>
-        new UIElement Result { get; }
+        UIElement Result { get; }
     }
 
     public interface ISlRenderer<out T> : ISlRenderer
